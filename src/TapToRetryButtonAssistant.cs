@@ -1,0 +1,16 @@
+/// <summary>リザルト画面と紐づいたリトライボタンの制御を行うクラス</summary>
+public class TapToRetryButtonAssistant : ButtonAssistant
+{
+    protected override void OnClick()
+    {
+        base.OnClick();
+
+        // The splash ad is tried only from stage 4 on; the game ends either way.
+        if(UserData.CurrentStage > 3)
+        {
+            SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(0);        
+        }
+        
+        SingletonMonoBehaviour<GameManager>.Instance.EndGame();        
+    }
+}

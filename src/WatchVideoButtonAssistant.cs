@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class WatchVideoButtonAssistant : MonoBehaviour
+{
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+		
+	}
+}
