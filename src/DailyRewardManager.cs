@@ -324,6 +324,7 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
         _backConfirm.PlayReverse();
         if (showVideo)
         {
+            SingletonMonoBehaviour<GameController>.Instance.Status = GameStatus.Reward;
             SingletonMonoBehaviour<AdManager>.Instance.ShowRewardVideo();
         }
     }

@@ -17,6 +17,9 @@ public enum GameStatus
 
     /// <summary>終了後</summary>
     Ending,
+
+    /// <summary>Daily reward video playing</summary>
+    Reward,
 }
 
 /// <summary>

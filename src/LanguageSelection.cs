@@ -1,3 +1,5 @@
+using UnityEngine;
+
 [RequireComponent(typeof(UIPopupList))]
 [AddComponentMenu("NGUI/Interaction/Language Selection")]
 public class LanguageSelection : UnityEngine.MonoBehaviour

@@ -1,0 +1,306 @@
+// Stand-in for the Unity engine (UnityEngine): renderers, materials, cameras, lights, animators, particles, textures, fog and GUI.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        private static readonly Dictionary<string, Shader> _shaders = new Dictionary<string, Shader>();
+
+        // Every shader name exists here; the same name gives the same shader.
+        public static Shader Find(string name)
+        {
+            Shader shader;
+            if (!_shaders.TryGetValue(name, out shader) || shader == null)
+            {
+                shader = new Shader();
+                shader.name = name;
+                _shaders[name] = shader;
+            }
+            return shader;
+        }
+    }
+
+    public class Material : Object
+    {
+        public Shader shader;
+        public Color color = Color.white;
+        public int renderQueue = 2000;
+        internal Renderer _owner;
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader.name;
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            color = source.color;
+            renderQueue = source.renderQueue;
+            name = source.name;
+        }
+    }
+
+    // sharedMaterials are the materials as assigned. The first read of material or materials gives
+    // this renderer its own copies in place of the shared ones, and those copies stay its own.
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+
+        [SerializeField]
+        private Material[] _materials = new Material[0];
+
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])_materials.Clone(); }
+            set { _materials = (Material[])value.Clone(); }
+        }
+
+        public Material sharedMaterial
+        {
+            get { return _materials.Length > 0 ? _materials[0] : null; }
+            set { SetFirst(value); }
+        }
+
+        public Material[] materials
+        {
+            get
+            {
+                Material[] own = (Material[])_materials.Clone();
+                for (int i = 0; i < own.Length; i++)
+                {
+                    own[i] = Own(own[i]);
+                }
+                _materials = own;
+                return (Material[])own.Clone();
+            }
+            set { sharedMaterials = value; }
+        }
+
+        public Material material
+        {
+            get
+            {
+                if (_materials.Length == 0)
+                {
+                    return null;
+                }
+                Material own = Own(_materials[0]);
+                SetFirst(own);
+                return own;
+            }
+            set { SetFirst(value); }
+        }
+
+        private Material Own(Material m)
+        {
+            if (m == null || m._owner == this)
+            {
+                return m;
+            }
+            Material copy = new Material(m);
+            copy.name = m.name + " (Instance)";
+            copy._owner = this;
+            return copy;
+        }
+
+        private void SetFirst(Material m)
+        {
+            Material[] list = _materials.Length > 0 ? (Material[])_materials.Clone() : new Material[1];
+            list[0] = m;
+            _materials = list;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public bool orthographic;
+        public float orthographicSize = 5f;
+        public Rect rect = new Rect(0f, 0f, 1f, 1f);
+
+        // The first enabled camera on an active object tagged "MainCamera", else the first enabled
+        // camera on an active object.
+        public static Camera main
+        {
+            get
+            {
+                Camera first = null;
+                foreach (Camera camera in Object.FindObjectsOfType<Camera>())
+                {
+                    if (!camera.enabled)
+                    {
+                        continue;
+                    }
+                    if (camera.gameObject.CompareTag("MainCamera"))
+                    {
+                        return camera;
+                    }
+                    if (first == null)
+                    {
+                        first = camera;
+                    }
+                }
+                return first;
+            }
+        }
+
+        // Pixels from the bottom-left of the screen; z is the distance in front of the camera.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float width = rect.width * Screen.width;
+            float height = rect.height * Screen.height;
+            float halfHeight = orthographic
+                ? orthographicSize
+                : local.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfWidth = halfHeight * width / height;
+            return new Vector3(
+                rect.x * Screen.width + (local.x / halfWidth * 0.5f + 0.5f) * width,
+                rect.y * Screen.height + (local.y / halfHeight * 0.5f + 0.5f) * height,
+                local.z);
+        }
+    }
+
+    public class Light : Behaviour
+    {
+        public float intensity = 1f;
+    }
+
+    // No state machine runs here: a set trigger stays set until ResetTrigger.
+    public class Animator : Behaviour
+    {
+        [System.NonSerialized]
+        private readonly HashSet<string> _triggers = new HashSet<string>();
+
+        public void SetTrigger(string name)
+        {
+            _triggers.Add(name);
+        }
+
+        public void ResetTrigger(string name)
+        {
+            _triggers.Remove(name);
+        }
+    }
+
+    // No particles are drawn: the system only knows whether it plays, for its duration or, when
+    // looping, until stopped.
+    public class ParticleSystem : Component
+    {
+        [SerializeField]
+        private float _duration = 5f;
+        [SerializeField]
+        private bool _loop = true;
+        [SerializeField]
+        private MinMaxCurve _startSize = 1f;
+        [System.NonSerialized]
+        private bool _playing;
+        [System.NonSerialized]
+        private float _playTime;
+
+        public MainModule main { get { return new MainModule(this); } }
+
+        public bool isPlaying { get { return _playing && (_loop || Time.time - _playTime < _duration); } }
+
+        public void Play()
+        {
+            _playing = true;
+            _playTime = Time.time;
+        }
+
+        public struct MainModule
+        {
+            private readonly ParticleSystem _system;
+
+            internal MainModule(ParticleSystem system)
+            {
+                _system = system;
+            }
+
+            public float duration { get { return _system._duration; } set { _system._duration = value; } }
+            public bool loop { get { return _system._loop; } set { _system._loop = value; } }
+            public MinMaxCurve startSize { get { return _system._startSize; } set { _system._startSize = value; } }
+        }
+
+        public struct MinMaxCurve
+        {
+            public float constant;
+
+            public MinMaxCurve(float constant)
+            {
+                this.constant = constant;
+            }
+
+            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
+        }
+    }
+
+    public class Sprite : Object
+    {
+    }
+
+    public enum TextureFormat
+    {
+        Alpha8 = 1,
+        ARGB4444 = 2,
+        RGB24 = 3,
+        RGBA32 = 4,
+        ARGB32 = 5
+    }
+
+    public class Texture : Object
+    {
+        public int width;
+        public int height;
+    }
+
+    // Pixels are kept in memory; nothing is uploaded or drawn.
+    public class Texture2D : Texture
+    {
+        private readonly Color[] _pixels;
+
+        public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGBA32, bool mipChain = true)
+        {
+            this.width = width;
+            this.height = height;
+            _pixels = new Color[width * height];
+        }
+
+        public void SetPixel(int x, int y, Color color)
+        {
+            _pixels[y * width + x] = color;
+        }
+
+        // There is no rendered screen to read from, so the pixels stay as they are.
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        {
+        }
+
+        public void Apply()
+        {
+        }
+    }
+
+    public static class RenderSettings
+    {
+        public static bool fog;
+        public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+    }
+
+    // Immediate-mode GUI: the state is kept, nothing is drawn.
+    public static class GUI
+    {
+        public static Color color = Color.white;
+
+        public static void DrawTexture(Rect position, Texture image)
+        {
+        }
+    }
+}
