@@ -33,10 +33,27 @@ public static class CollectionScene
         item.iconSelect.AddComponent<UISprite>().spriteName = "skin_select";
         item.iconNew = Obj(name + "NewIcon", slot, new Vector3(-50, 50, 0), false);
         item.iconNew.AddComponent<UISprite>().spriteName = "skin_new";
-        // The cover lies over a locked slot and takes its touches.
         item._top = Obj(name + "Cover", slot);
         item._top.AddComponent<UISprite>().spriteName = "skin_lock";
         item._top.AddComponent<BoxCollider>();
+        item._top.AddComponent<Cover>();
         return item;
+    }
+
+    /// <summary>
+    /// A locked slot's cover lies over its button, and NGUI gives a touch to the topmost collider:
+    /// while the cover shows, the button under it cannot be pressed.
+    /// </summary>
+    private class Cover : MonoBehaviour
+    {
+        private void OnEnable()
+        {
+            transform.parent.GetComponent<UIButton>().isEnabled = false;
+        }
+
+        private void OnDisable()
+        {
+            transform.parent.GetComponent<UIButton>().isEnabled = true;
+        }
     }
 }

@@ -67,7 +67,7 @@ public static class GachaScene
         draw._coin = totalCoin;
 
         // A tap on the shown result calls Reset, as the scene's button event does in the editor.
-        Button<ClickCalls>("ResultButton", aura.transform).Clicked = draw.Reset;
+        EventDelegate.Add(Button<UIButton>("ResultButton", aura.transform).onClick, draw.Reset);
 
         Button<CollectionBackButtonAssistant>("BackButton", root, "btn_back").transform.localPosition = new Vector3(-240, -520, 0);
     }
@@ -99,16 +99,5 @@ public static class GachaScene
         fade.from = 1;
         fade.to = 0;
         return move;
-    }
-
-    /// <summary>Calls its action when clicked: a button's click event wired in the scene.</summary>
-    private class ClickCalls : MonoBehaviour
-    {
-        public System.Action Clicked;
-
-        private void OnClick()
-        {
-            Clicked();
-        }
     }
 }

@@ -165,7 +165,7 @@ public static class GameUI
         Set(video, "_countDown", countDown);
         Words("VideoLabel", video.transform, "動画を見て復活", "WATCH A VIDEO TO CONTINUE", "观看视频继续");
         SkipButtonAssistant skip = Button<SkipButtonAssistant>("SkipButton", cont, "btn_skip", false);
-        skip.gameObject.AddComponent<UIButtonCall>().Call = countDown.ShowEnding;
+        EventDelegate.Add(skip.GetComponent<UIButton>().onClick, countDown.ShowEnding);
         Words("SkipLabel", skip.transform, "スキップ", "SKIP", "跳过");
         countDown._continue = new[] { continueLabel.gameObject, video.gameObject };
         countDown._skipBtn = skip.gameObject;
@@ -262,16 +262,5 @@ public static class GameUI
             models[i] = Label(prefix + (i + 1) + "Label", parent, "CHARACTER " + (i + 1), false).gameObject;
         }
         return models;
-    }
-}
-
-/// <summary>The scene file's UIButton.onClick entry: a press also calls Call.</summary>
-public class UIButtonCall : MonoBehaviour
-{
-    public System.Action Call;
-
-    private void OnClick()
-    {
-        Call();
     }
 }

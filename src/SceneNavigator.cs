@@ -33,12 +33,6 @@ public class SceneNavigator : SingletonMonoBehaviour<SceneNavigator>
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        // A navigator destroyed without OnDestroy (e.g. by a fresh world) stops listening.
-        if (!this)
-        {
-            SceneManager.sceneLoaded -= OnSceneLoaded;
-            return;
-        }
         if (OnLoadedScene != null)
         {
             OnLoadedScene(scene.buildIndex);

@@ -20,6 +20,6 @@ public class UnityProjectSetting
     };
 
     public string Tag = "#bridgegame";
-    // The same page as RateButtonAssistant's Android store URL.
-    public string StoreURL = "https://play.google.com/store/apps/details?id=jp.taltavik." + PlayerSettingsValue.PRODUCT_NAME;
+    // The store page of this app's bundle identifier.
+    public string StoreURL = "https://play.google.com/store/apps/details?id=" + PlayerSettingsValue.BUNDLE_IDENTIFIER;
 }

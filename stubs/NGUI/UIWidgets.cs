@@ -1,4 +1,5 @@
 // Stand-in for NGUI (widgets): UIWidget, UILabel, UISprite, UIProgressBar and UIButton, holding the state src/ sets and reads.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -44,6 +45,8 @@ public class UIProgressBar : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
+    // The calls a scene wires to the button; a click runs them after the "OnClick" message.
+    public List<EventDelegate> onClick = new List<EventDelegate>();
     public string normalSprite;
     public string hoverSprite;
     public string pressedSprite;
@@ -55,5 +58,10 @@ public class UIButton : MonoBehaviour
     {
         get { return enabled && _isEnabled; }
         set { _isEnabled = value; }
+    }
+
+    private void OnClick()
+    {
+        EventDelegate.Execute(onClick);
     }
 }
