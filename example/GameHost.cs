@@ -29,6 +29,7 @@ public class GameHost
         EngineLoop.RegisterScene("Collection", CollectionScene.Build);
         EngineLoop.RegisterScene("Gacha", GachaScene.Build);
         SceneManager.LoadScene("Game");
+        EngineLoop.Step();
     }
 
     /// <summary>Runs one command line; false once it is quit.</summary>
