@@ -9,6 +9,7 @@ public class AdPlugin : NativePlugin {
 
     // 更新
     public void UpdateAdByScene(int scene) {
+        SingletonMonoBehaviour<CommonNativeManager>.Instance.CommonAndroidPlugin.Call("updateAdByScene", scene);
     }
 
     // スプラッシュ広告を表示
