@@ -72,22 +72,6 @@ public static class GachaScene
         Button<CollectionBackButtonAssistant>("BackButton", root, "btn_back").transform.localPosition = new Vector3(-240, -520, 0);
     }
 
-    private static GameObject Sprite(string name, Transform parent, Vector3 position, string sprite, bool active = true)
-    {
-        GameObject go = Obj(name, parent, position, active);
-        go.AddComponent<UISprite>().spriteName = sprite;
-        return go;
-    }
-
-    /// <summary>A tween of the given length, stopped until the draw plays it.</summary>
-    private static T Tween<T>(GameObject go, float duration) where T : UITweener
-    {
-        T tween = go.AddComponent<T>();
-        tween.duration = duration;
-        tween.enabled = false;
-        return tween;
-    }
-
     /// <summary>A half of the big ball that moves out to one side and fades.</summary>
     private static TweenPosition Half(string name, Transform ball, int side, out TweenAlpha fade)
     {

@@ -217,28 +217,12 @@ public static class GameUI
         gameController._titleUI = titleUI;
     }
 
-    private static GameObject Sprite(string name, Transform parent, string sprite, bool active = true)
-    {
-        GameObject go = Obj(name, parent, default(Vector3), active);
-        go.AddComponent<UISprite>().spriteName = sprite;
-        return go;
-    }
-
     // A label with words: the Japanese text on the label, the English and Chinese ones in LocalizeLable.
     private static UILabel Words(string name, Transform parent, string japanese, string english, string chinese, bool active = true)
     {
         UILabel label = Label(name, parent, japanese, active);
         Add<LocalizeLable>(label.gameObject, "_englishText", english, "_chineseText", chinese);
         return label;
-    }
-
-    // A tween that waits for PlayForward/PlayReverse, as the scene's tweens do.
-    private static T Tween<T>(GameObject go, float duration) where T : UITweener
-    {
-        T tween = go.AddComponent<T>();
-        tween.duration = duration;
-        tween.enabled = false;
-        return tween;
     }
 
     // A dialog's dark backdrop, faded in by its TweenAlpha.
