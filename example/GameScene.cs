@@ -227,7 +227,7 @@ public static class GameScene
         GameObject sky = Obj("SkyCamera", rig);
         sky.AddComponent<Camera>();
         sky.AddComponent<FogLayer>();
-        GameObject cloud = Obj("Clouds", null, new Vector3(10f, 6f, 20f));
+        GameObject cloud = Obj("Clouds", null, new Vector3(-3f, 2f, -1f));
         Transform body = Obj("Body", Obj("Cloud", cloud.transform).transform).transform;
         Mesh("Edge", body, Vector3.zero, new Vector3(3f, 1f, 2f), Material(Color.white)).AddComponent<InvisibleTrigger>();
     }

@@ -209,6 +209,7 @@ namespace UnityEngine
                 }
                 RunInvokes();
                 Broadcast(2);
+                Camera.Render();
                 Broadcast(3);
                 Physics.CheckTriggers();
                 foreach (Coroutine c in _coroutines.ToArray())

@@ -47,6 +47,8 @@ namespace UnityEngine
     // this renderer its own copies in place of the shared ones, and those copies stay its own.
     public class Renderer : Component
     {
+        [System.NonSerialized] internal bool _visible;
+
         public bool enabled = true;
 
         [SerializeField]
@@ -149,6 +151,38 @@ namespace UnityEngine
                 }
                 return first;
             }
+        }
+
+        // The frame's render step, with no drawing: each active camera gets OnPreRender and
+        // OnPostRender, and a renderer gets OnBecameVisible when a camera first sees its position and
+        // OnBecameInvisible when none does any longer.
+        internal static void Render()
+        {
+            List<Camera> cameras = new List<Camera>();
+            foreach (Camera camera in Object.FindObjectsOfType<Camera>())
+            {
+                if (camera.enabled)
+                {
+                    cameras.Add(camera);
+                    camera.gameObject.SendMessage("OnPreRender", SendMessageOptions.DontRequireReceiver);
+                    camera.gameObject.SendMessage("OnPostRender", SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            foreach (Renderer renderer in Object.FindObjectsOfType<Renderer>())
+            {
+                bool visible = renderer.enabled && cameras.Exists(c => c.Sees(renderer.transform.position));
+                if (visible != renderer._visible)
+                {
+                    renderer._visible = visible;
+                    renderer.gameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+                }
+            }
+        }
+
+        private bool Sees(Vector3 position)
+        {
+            Vector3 p = WorldToScreenPoint(position);
+            return p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height;
         }
 
         // Pixels from the bottom-left of the screen; z is the distance in front of the camera.
