@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 public class CollectionGachaTests
 {
     // From the press of the draw button to the character shown (handle, machine, balls, split).
-    private const float Show = 2.7f;
+    private const float Show = 2.8f;
 
     private static bool Active(string name)
     {
@@ -79,7 +79,7 @@ public class CollectionGachaTests
 
     // G13: the gacha button (icon with 250 coins) opens Gacha; a draw spends 100 (the label counts
     // down), plays the machine and shows a character 2..8, now unlocked; the result is ignored
-    // until the show ends, then dismissed, and the button is ready for another draw.
+    // until the show ends, then dismissed; the next draw leaves 50 and hides the button.
     [Fact]
     public void GachaDrawSpendsCoinsAndUnlocksACharacter()
     {
@@ -91,13 +91,23 @@ public class CollectionGachaTests
 
             Assert.True(play.Host.Click("UseGachaButton"));
             Assert.Equal(150, UserData.GetTotalCoin());
-            play.Host.Wait(0.3f);
-            Assert.InRange(int.Parse(Coins()), 151, 249);
             Assert.False(play.Host.Click("UseGachaButton"));
-            play.Host.Wait(0.4f);
-            Assert.Equal("150", Coins());
-            Assert.False(Active("Aura"));
-            play.Host.Wait(Show - 0.7f);
+            UISprite machine = GameObject.Find("GachaMachine").GetComponent<UISprite>();
+            var labels = new List<string> { Coins() };
+            var seen = new HashSet<string>();
+            for (int frame = 1; frame < Show * 60; frame++)
+            {
+                play.Host.Wait(1 / 60f);
+                if (labels[labels.Count - 1] != Coins())
+                {
+                    labels.Add(Coins());
+                }
+                seen.Add(machine.spriteName);
+                seen.UnionWith(new[] { "SmallBall", "BigBall" }.Where(Active));
+            }
+            Assert.Equal(Enumerable.Range(0, 11).Select(i => (250 - 10 * i).ToString()), labels);
+            Assert.Equal(new[] { "BigBall", "SmallBall", "gacha_machine_1", "gacha_machine_2", "gacha_machine_3" }, seen.OrderBy(x => x, StringComparer.Ordinal));
+            Assert.True(Active("Aura"));
             string[] shown = Shown("GachaCharacter", 8);
             Assert.Single(shown);
             int drawn = int.Parse(shown[0].Substring("GachaCharacter".Length));
@@ -112,6 +122,8 @@ public class CollectionGachaTests
             Assert.False(Active("BigBall"));
             Assert.True(play.Host.Click("UseGachaButton"));
             Assert.Equal(50, UserData.GetTotalCoin());
+            play.Host.Wait(0.1f);
+            Assert.False(Active("UseGachaButton"));
         }
     }
 

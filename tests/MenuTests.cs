@@ -1,0 +1,501 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using static SceneKit;
+
+// The Game scene's menus and services (G7-G11, G14-G17, G20), played through the host on a fresh
+// save folder.
+public class MenuTests : IDisposable
+{
+    private readonly CultureInfo _culture = CultureInfo.CurrentUICulture;
+
+    public void Dispose()
+    {
+        CultureInfo.CurrentUICulture = _culture;
+    }
+
+    private static void Culture(string name)
+    {
+        CultureInfo.CurrentUICulture = new CultureInfo(name);
+    }
+
+    private static bool Shown(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    private static bool Reported(Play play, string call, int from = 0)
+    {
+        return play.Reports.FindIndex(from, line => line.EndsWith(call)) >= 0;
+    }
+
+    // A short bridge: the player falls, the continue offer's video is not watched to the end, the
+    // end dialog shows.
+    private static void EndDialog(Play play)
+    {
+        play.Land(-play.Reach);
+        Assert.True(play.Host.Click("VideoButton"));
+        Assert.True(play.Host.Send("Managers", "FinishedPlayingMovieAd", "false"));
+        Assert.True(Shown("EndDialog"));
+    }
+
+    // G7: claimable gift shakes; claim → confirm → video → next character shown, equipped; then the
+    // timer counts down and the gift opens the info dialog.
+    [Fact]
+    public void DailyRewardVideoUnlocksTheNextCharacterThenTheGiftCountsDown()
+    {
+        using (Play play = new Play())
+        {
+            play.Host.Wait(0.1f);
+            Assert.True(GameObject.Find("GiftButton").GetComponent<TweenRotation>().enabled);
+            Assert.False(Shown("GiftTimerLabel"));
+
+            Assert.True(play.Host.Click("GiftButton"));
+            Assert.True(Shown("ConfirmDialog"));
+            Assert.True(play.Host.Click("WatchVideoButton"));
+            Assert.False(Shown("ConfirmDialog"));
+            Assert.Equal("Mopub ShowRewardVideo", play.Reports[play.Reports.Count - 1]);
+            Assert.Equal(0, UserData.GetCharacterStatus(2));
+            play.Host.Send("Managers", "FinishedPlayingMovieAd", "true");
+            Assert.Equal(1, UserData.GetCharacterStatus(2));
+            Assert.True(Shown("DailyRewardDialog"));
+            Assert.True(Shown("DailyCharacter2Label"));
+            Assert.Matches("^23:59:[0-5][0-9]$", GameObject.Find("GiftTimerLabel").GetComponent<UILabel>().text);
+
+            Assert.True(play.Host.Click("ChangeCharacterButton"));
+            Assert.False(Shown("DailyRewardDialog"));
+            Assert.Equal(2, UserData.SelectedCharacter);
+            Assert.Equal(2, UserData.GetCharacterStatus(2));
+            Assert.True(Shown("Player2"));
+            Assert.False(Shown("Player1"));
+
+            Assert.True(play.Host.Click("GiftButton"));
+            Assert.True(Shown("InfoDialog"));
+            Assert.False(Shown("ConfirmDialog"));
+            Assert.True(play.Host.Click("CloseInfoButton"));
+            Assert.False(Shown("InfoDialog"));
+
+            play.Restart();
+            play.Host.Wait(1f);
+            Assert.False(GameObject.Find("GiftButton").GetComponent<TweenRotation>().enabled);
+            UILabel timer = GameObject.Find("GiftTimerLabel").GetComponent<UILabel>();
+            string before = timer.text;
+            Assert.Matches("^23:59:[0-5][0-9]$", before);
+            Thread.Sleep(1100);
+            play.Host.Wait(0.1f);
+            Assert.True(string.CompareOrdinal(timer.text, before) < 0);
+            Assert.True(play.Host.Click("GiftButton"));
+            Assert.True(Shown("InfoDialog"));
+        }
+    }
+
+    // G7: the last daily character hides the gift for good; closing the reward shows the skin's badge.
+    [Fact]
+    public void TheLastDailyCharacterHidesTheGift()
+    {
+        using (Play play = new Play(() => PlayerPrefs.SetInt("reward_streak", 16)))
+        {
+            play.Host.Click("GiftButton");
+            play.Host.Click("WatchVideoButton");
+            play.Host.Send("Managers", "FinishedPlayingMovieAd", "true");
+            Assert.Equal(1, UserData.GetCharacterStatus(17));
+            Assert.True(Shown("DailyCharacter17Label"));
+            Assert.False(Shown("GiftButton"));
+
+            Assert.True(play.Host.Click("CloseRewardButton"));
+            Assert.False(Shown("DailyRewardDialog"));
+            Assert.True(Shown("SkinNewIcon"));
+            Assert.Equal(1, UserData.SelectedCharacter);
+
+            play.Restart();
+            Assert.False(Shown("GiftButton"));
+        }
+    }
+
+    // G8: the gear opens and closes the panel; sound (saved, music muted), vibration, rate, ranking.
+    [Fact]
+    public void SettingsPanelSwitchesSoundAndVibrationAndOpensStoreAndRanking()
+    {
+        using (Play play = new Play())
+        {
+            AudioSource music = GameObject.Find("Managers").GetComponent<AudioSource>();
+            Assert.True(play.Host.Click("SettingButton"));
+            play.Host.Wait(0.5f);
+            Assert.True(Shown("SettingPanel"));
+            Assert.False(Shown("MuteButton"));
+
+            Assert.True(play.Host.Click("SoundButton"));
+            Assert.True(UserData.IsMute);
+            Assert.True(music.mute);
+            Assert.True(Shown("MuteButton"));
+            Assert.False(Shown("SoundButton"));
+
+            Assert.True(play.Host.Click("VibrateButton"));
+            Assert.False(UserData.Vibration);
+            Assert.True(play.Host.Click("RateButton"));
+            string store = Get<string>(UnityEngine.Object.FindObjectOfType<RateButtonAssistant>(), "_storeUrlAndroid");
+            Assert.StartsWith("https://play.google.com/store/apps/details?id=", store);
+            Assert.Equal("OpenURL " + store, play.Reports[play.Reports.Count - 1]);
+            Assert.True(play.Host.Click("RankingButton"));
+            Assert.EndsWith("CommonPlugin.showLeaderBoard(0)", play.Reports[play.Reports.Count - 1]);
+
+            Assert.True(play.Host.Click("SettingButton"));
+            play.Host.Wait(0.5f);
+            Assert.False(Shown("SettingPanel"));
+            Assert.False(Shown("RankingButton"));
+
+            play.Restart();
+            music = GameObject.Find("Managers").GetComponent<AudioSource>();
+            Assert.True(music.mute);
+            Assert.False(UserData.Vibration);
+            play.Host.Click("SettingButton");
+            play.Host.Wait(0.5f);
+            Assert.False(Shown("SoundButton"));
+            Assert.True(play.Host.Click("MuteButton"));
+            Assert.False(UserData.IsMute);
+            Assert.False(music.mute);
+        }
+    }
+
+    private static void AssertPaused(Play play, AudioSource music)
+    {
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Shown("PauseScreen"));
+        Assert.False(music.isPlaying);
+        Assert.EndsWith("CommonPlugin.updateAdByScene(10000)", play.Reports[play.Reports.Count - 1]);
+    }
+
+    // G9: the pause button or the app going to the background; resume; back to the title.
+    [Fact]
+    public void PauseStopsTimeAndMusicAndResumeOrBackToTitleUndoesIt()
+    {
+        using (Play play = new Play())
+        {
+            AudioSource music = GameObject.Find("Managers").GetComponent<AudioSource>();
+            music.clip = new AudioClip();
+            music.Play();
+            Assert.True(play.Host.Click("PauseButton"));
+            AssertPaused(play, music);
+            Assert.True(play.Host.Click("ResumeButton"));
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(Shown("PauseScreen"));
+            Assert.True(music.isPlaying);
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+
+            play.Host.Execute("pause");
+            AssertPaused(play, music);
+            play.Host.Execute("resume");
+            Assert.True(Shown("PauseScreen"));
+            Assert.Equal(0f, Time.timeScale);
+            int from = play.Reports.Count;
+            Assert.True(play.Host.Click("BackTitleButton"));
+            Assert.True(Reported(play, "CommonPlugin.updateAdByScene(3)", from));
+            Assert.Equal(1f, Time.timeScale);
+        }
+    }
+
+    private static string Shared(string text, string path)
+    {
+        UnityProjectSetting settings = UnityProjectSetting.Entity;
+        return "CommonPlugin.launchTwitterWithImage(" + text + "\n" + settings.Tag + "\n" + settings.StoreURL + ", " + path + ")";
+    }
+
+    // G10: the title's tweet (Japanese device) and the end dialog's tweet with the stage reached.
+    [Fact]
+    public void TweetSharesTheTextTagStoreUrlAndScreenshot()
+    {
+        Culture("ja-JP");
+        using (Play play = new Play())
+        {
+            string shot = play.SaveDir + "/Screenshot.png";
+            Dictionary<ShareLocation, string> texts = UnityProjectSetting.Entity.ShareFormatDict;
+            Assert.True(play.Host.Click("TweetButton"));
+            Assert.Equal("CaptureScreenshot /Screenshot.png", play.Reports[play.Reports.Count - 2]);
+            Assert.EndsWith(Shared(texts[ShareLocation.Title], shot), play.Reports[play.Reports.Count - 1]);
+
+            // A result shares the cached stage number (set by the level-select modes).
+            Culture("en-US");
+            CacheData.Entity.StageNo = 2;
+            EndDialog(play);
+            Assert.True(play.Host.Click("EndTweetButton"));
+            Assert.EndsWith(Shared(string.Format(texts[ShareLocation.Miss], 2), shot), play.Reports[play.Reports.Count - 1]);
+        }
+    }
+
+    // G11: a new install shows the badge; a press opens the device language's page, saves the time.
+    [Theory]
+    [InlineData("ja-JP", "showCommonWebJPN()")]
+    [InlineData("en-US", "showCommonWebUSA()")]
+    public void HouseAdPressOpensTheLanguagesPageAndClearsTheBadge(string culture, string call)
+    {
+        Culture(culture);
+        using (Play play = new Play())
+        {
+            Assert.True(Shown("HouseAdBadge"));
+            Assert.True(play.Host.Click("HouseAdButton"));
+            Assert.EndsWith("CommonPlugin." + call, play.Reports[play.Reports.Count - 1]);
+            Assert.False(Shown("HouseAdBadge"));
+            Assert.InRange((DateTime.Now - UserData.TimeOfPushedHouseAdButton).TotalSeconds, 0, 60);
+            play.Restart();
+            Assert.False(Shown("HouseAdBadge"));
+        }
+    }
+
+    // G11 rule: the badge comes back once 10 whole days have passed since the last press.
+    [Theory]
+    [InlineData(9.9, false)]
+    [InlineData(10, true)]
+    public void HouseAdBadgeShowsTenDaysAfterTheLastPress(double days, bool badge)
+    {
+        using (Play play = new Play(() => UserData.TimeOfPushedHouseAdButton = DateTime.Now.AddDays(-days)))
+        {
+            Assert.Equal(badge, Shown("HouseAdBadge"));
+        }
+    }
+
+    // G14: plain loads (skins and back), a fade load (pause, back to title), the scene before, the
+    // title hidden on return, the game-start report on scene 0, the ad slot per scene.
+    [Fact]
+    public void ScenesLoadWithAndWithoutTheFadeAndReportTheirAdSlot()
+    {
+        using (Play play = new Play())
+        {
+            SceneNavigator navigator = SingletonMonoBehaviour<SceneNavigator>.Instance;
+            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(T_GAME_START)"));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+            Assert.Equal("", navigator.BeforeSceneName);
+            Assert.True(Shown("TitleUI"));
+
+            int from = play.Reports.Count;
+            Assert.True(play.Host.Click("SkinButton"));
+            Assert.Equal("Collection", SceneManager.GetActiveScene().name);
+            Assert.Equal("Game", navigator.BeforeSceneName);
+            Assert.True(Reported(play, "CommonPlugin.updateAdByScene(4)", from));
+            Assert.False(Reported(play, "T_GAME_START)", from));
+
+            from = play.Reports.Count;
+            Assert.True(play.Host.Click("BackButton"));
+            Assert.Equal("Game", SceneManager.GetActiveScene().name);
+            Assert.Equal("Collection", navigator.BeforeSceneName);
+            Assert.False(Shown("TitleUI"));
+            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(T_GAME_START)", from));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+
+            GameController before = play.Game;
+            play.Host.Click("PauseButton");
+            Assert.True(play.Host.Click("BackTitleButton"));
+            play.Host.Wait(0.1f);
+            Assert.Same(before, play.Game);
+            play.Host.Wait(0.3f);
+            Assert.True(before == null);
+            Assert.NotNull(play.Game);
+            Assert.Equal("Game", navigator.BeforeSceneName);
+            Assert.False(Shown("TitleUI"));
+            Assert.False(Shown("PauseScreen"));
+        }
+    }
+
+    // G15: the install date saved on the first start; a clear and a loss each count and report a play.
+    [Fact]
+    public void FirstStartSavesTheInstallDateAndPlaysAndClearsAreReported()
+    {
+        using (Play play = new Play())
+        {
+            Assert.Equal(0, PlayerPrefs.GetInt("RetentionCountKey", -1));
+            DateTime installed = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("InstallDateKey")));
+            Assert.InRange((DateTime.Now - installed).TotalSeconds, 0, 60);
+            Assert.DoesNotContain(play.Reports, line => line.Contains(".reportRetentionCount("));
+
+            play.ClearStage();
+            Assert.Equal(2, UserData.CurrentStage);
+            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(Lv_1_Clear)"));
+            Assert.True(Reported(play, "CommonPlugin.reportSessionPlayCount(1)"));
+
+            EndDialog(play);
+            Assert.Equal(2, UserData.PlayCount);
+            Assert.EndsWith("CommonPlugin.reportSessionPlayCount(2)", play.Reports[play.Reports.Count - 1]);
+        }
+    }
+
+    // G15 rule: whole days since install, reported once each time the count rises.
+    [Theory]
+    [InlineData(0, 0, 0)]
+    [InlineData(3, 3, 3)]
+    [InlineData(5, 3, 5)]
+    public void RetentionDayCountIsReportedOnlyWhenItRises(int daysAgo, int count, int saved)
+    {
+        using (Play play = new Play(() =>
+        {
+            PlayerPrefs.SetString("InstallDateKey", DateTime.Now.AddDays(-daysAgo).ToBinary().ToString());
+            PlayerPrefs.SetInt("RetentionCountKey", count);
+        }))
+        {
+            Assert.Equal(saved, PlayerPrefs.GetInt("RetentionCountKey"));
+            List<string> reported = play.Reports.FindAll(line => line.Contains(".reportRetentionCount("));
+            if (saved > count)
+            {
+                Assert.EndsWith("CommonPlugin.reportRetentionCount(" + saved + ")", Assert.Single(reported));
+            }
+            else
+            {
+                Assert.Empty(reported);
+            }
+        }
+    }
+
+    private static bool RetryShowsAnAd(Play play)
+    {
+        int from = play.Reports.Count;
+        EndDialog(play);
+        Assert.Equal(-1, play.Reports.IndexOf("Mopub ShowInterstitial", from));
+        Assert.True(play.Host.Click("TapToRetryButton"));
+        play.Host.Wait(0.5f);
+        return play.Reports.IndexOf("Mopub ShowInterstitial", from) >= 0;
+    }
+
+    // G16 rule: retrying shows the splash ad only after stage 3.
+    [Theory]
+    [InlineData(3, false)]
+    [InlineData(4, true)]
+    public void RetryShowsTheSplashAdOnlyAfterStageThree(int stage, bool shown)
+    {
+        using (Play play = new Play(() => UserData.CurrentStage = stage))
+        {
+            Assert.Equal(shown, RetryShowsAnAd(play));
+        }
+    }
+
+    // G16: turned off, splash ads stay off until 30 s after being turned back on.
+    [Fact]
+    public void SplashAdsComeBackThirtySecondsAfterBeingTurnedOn()
+    {
+        using (Play play = new Play(() => UserData.CurrentStage = 4))
+        {
+            AdManager ads = SingletonMonoBehaviour<AdManager>.Instance;
+            ads.DisableSplashAds();
+            ads.EnableSplashAds();
+            float on = Time.time;
+            play.Host.Wait(22f);
+            Assert.False(RetryShowsAnAd(play));
+            Assert.InRange(Time.time - on, 25f, 30f);
+            play.Host.Wait(30f - (Time.time - on));
+            Assert.True(RetryShowsAnAd(play));
+        }
+    }
+
+    // G17: labels keep their Japanese text, or take the English or Chinese one, by the system language.
+    [Theory]
+    [InlineData("ja-JP", "タップしてスタート")]
+    [InlineData("en-US", "TAP TO START")]
+    [InlineData("zh-CN", "点击开始")]
+    public void LabelsFollowTheSystemLanguage(string culture, string tapToStart)
+    {
+        Culture(culture);
+        using (Play play = new Play())
+        {
+            Assert.Equal(tapToStart, GameObject.Find("TapToStartLabel").GetComponent<UILabel>().text);
+            play.Host.Click("HelpButton");
+            string help = GameObject.Find("HelpLabel").GetComponent<UILabel>().text;
+            Assert.Contains("\n", help);
+            Assert.DoesNotContain("\\n", help);
+        }
+    }
+
+    // Frames until the condition holds (at most 10 s); the time it did.
+    private static float WaitFor(Play play, Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+        {
+            play.Host.Wait(1f / 60f);
+        }
+        Assert.True(condition());
+        return Time.time;
+    }
+
+    // G20: leaves, fish, water drops, the tap hand's frames, the water's render queue, the sun's
+    // halo and the splash that turns itself off.
+    [Fact]
+    public void SceneDetailsDoTheirWork()
+    {
+        using (Play play = new Play())
+        {
+            Transform leaves = GameObject.Find("Leaves").transform;
+            Transform fishes = GameObject.Find("Fishes").transform;
+            int hidden = 0, swimming = 0;
+            for (int i = 0; i < 6; i++)
+            {
+                hidden += leaves.GetChild(i).gameObject.activeSelf ? 0 : 1;
+                swimming += fishes.GetChild(i).gameObject.activeSelf ? 1 : 0;
+            }
+            Assert.InRange(hidden, 3, 4);
+            Assert.False(leaves.GetChild(hidden - 1).gameObject.activeSelf);
+            Assert.True(leaves.GetChild(hidden).gameObject.activeSelf);
+            Assert.InRange(swimming, 1, 2);
+            Assert.True(fishes.GetChild(swimming - 1).gameObject.activeSelf);
+            Assert.False(fishes.GetChild(swimming).gameObject.activeSelf);
+            Assert.Equal(3000, GameObject.Find("Surface").GetComponent<Renderer>().materials[0].renderQueue);
+
+            UISprite hand = GameObject.Find("TapHand").GetComponent<UISprite>();
+            Light halo = GameObject.Find("Halo").GetComponent<Light>();
+            List<string> frames = new List<string>();
+            for (int i = 0; i < 4; i++)
+            {
+                play.Host.Wait(i == 0 ? 0.25f : 0.5f);
+                frames.Add(hand.spriteName);
+            }
+            Assert.Equal(new[] { "tap_1", "tap_1", "tap_2", "tap_1" }, frames);
+            Assert.InRange(halo.intensity, 0.5f, 1.9f);
+            play.Host.Wait(2.5f);
+            Assert.Equal(2f, halo.intensity, 3);
+
+            play.Host.Wait(1f);
+            Transform drops = GameObject.Find("WaterDrops").transform;
+            List<Transform> falling = new List<Transform>();
+            foreach (Transform drop in drops)
+            {
+                if (drop.gameObject.activeSelf)
+                {
+                    falling.Add(drop);
+                }
+            }
+            ParticleSystem rain = Assert.Single(falling).GetComponent<ParticleSystem>();
+            Assert.False(rain.main.loop);
+            Assert.InRange(rain.main.startSize.constant, 0.75f, 1.75f);
+            play.Host.Wait(5f);
+            Assert.True(rain.isPlaying);
+
+            GameObject splash = Get<GameObject>(play.Game, "_waterFx");
+            play.Land(-play.Reach, 0f);
+            float fell = WaitFor(play, () => splash.activeSelf);
+            float off = WaitFor(play, () => !splash.activeSelf);
+            Assert.True(splash != null);
+            Assert.InRange(off - fell, 4.9f, 5.1f);
+        }
+    }
+
+    // G20: help opens its panel (the help ad slot) and its OK hides it; the cheat button sets the
+    // stage typed in its label, clamped to 1..300, and reloads the game.
+    [Fact]
+    public void HelpAndCheatButtonsDoTheirWork()
+    {
+        using (Play play = new Play())
+        {
+            Assert.True(play.Host.Click("HelpButton"));
+            Assert.True(Shown("HelpPanel"));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(1000)", play.Reports[play.Reports.Count - 1]);
+            Assert.True(play.Host.Click("HelpPanel"));
+            Assert.False(Shown("HelpPanel"));
+
+            GameController before = play.Game;
+            GameObject.Find("CheatStageLabel").GetComponent<UILabel>().text = "500";
+            Assert.True(play.Host.Click("CheatButton"));
+            Assert.Equal(300, UserData.CurrentStage);
+            Assert.True(before == null);
+            Assert.Equal("LEVEL 300", GameObject.Find("LevelLabel").GetComponent<UILabel>().text);
+        }
+    }
+}
