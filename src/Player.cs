@@ -124,10 +124,9 @@ public class Player : MonoBehaviour
 		}else {
 			minX = GameController.Instance.TargetPlatform.Base.localScale.z / 2f;
 		}
-		// Bonus is reset on a fall. It is also reset on a safe move when vibration is turned off,
-		// because the else covers both cases.
-		if(!_willFall && UserData.Vibration) {
-			CustomVibrateManager.Instance.VibrateLightLong ();
+		// Bonus is reset on a fall; a safe move vibrates when vibration is on.
+		if(!_willFall) {
+			if(UserData.Vibration) CustomVibrateManager.Instance.VibrateLightLong ();
 		}else {
 			GameController.Instance.Bonus = 0;
 		}
