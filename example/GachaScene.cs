@@ -19,27 +19,21 @@ public static class GachaScene
         TweenRotation handle = Tween<TweenRotation>(Sprite("GachaHandle", root, new Vector3(0, -20, 0), "gacha_handle"), 0.5f);
         handle.to = new Vector3(0, 0, -360);
 
-        GameObject smallBallObject = Sprite("SmallBall", root, new Vector3(0, -120, 0), "gacha_ball_small", false);
-        TweenPosition smallBall = Tween<TweenPosition>(smallBallObject, 0.3f);
-        smallBall.from = smallBallObject.transform.localPosition;
-        smallBall.to = new Vector3(0, -260, 0);
+        TweenPosition smallBall = Move(Sprite("SmallBall", root, new Vector3(0, -120, 0), "gacha_ball_small", false), 0.3f, new Vector3(0, -260, 0));
 
         GameObject bigBall = Sprite("BigBall", root, new Vector3(0, -260, 0), "gacha_ball_big", false);
         bigBall.transform.localScale = new Vector3(0.2f, 0.2f, 1);
         TweenScale bigBallScale = Tween<TweenScale>(bigBall, 0.4f);
         bigBallScale.from = bigBall.transform.localScale;
         bigBallScale.to = Vector3.one;
-        TweenPosition bigBallPosition = Tween<TweenPosition>(bigBall, 0.4f);
-        bigBallPosition.from = bigBall.transform.localPosition;
-        bigBallPosition.to = new Vector3(0, 60, 0);
+        TweenPosition bigBallPosition = Move(bigBall, 0.4f, new Vector3(0, 60, 0));
 
         GameObject aura = Sprite("Aura", root, new Vector3(0, 60, 0), "gacha_aura", false);
         GameObject[] models = new GameObject[8];
         for (int i = 0; i < 8; i++)
         {
-            models[i] = Obj("GachaCharacter" + (i + 1), root, new Vector3(0, 60, -100), false);
-            models[i].transform.localScale = new Vector3(150, 150, 150);
-            models[i].AddComponent<MeshRenderer>().sharedMaterials = new[] { Material(new Color((i + 1) / 8f, 0.6f, 1 - (i + 1) / 8f)) };
+            models[i] = Mesh("GachaCharacter" + (i + 1), root, new Vector3(0, 60, -100), new Vector3(150, 150, 150), Material(new Color((i + 1) / 8f, 0.6f, 1 - (i + 1) / 8f)));
+            models[i].SetActive(false);
         }
 
         GameObject coin = Sprite("Coin", root, new Vector3(200, 520, 0), "coin");
@@ -49,11 +43,7 @@ public static class GachaScene
         UseGachaButtonAssistant draw = Button<UseGachaButtonAssistant>("UseGachaButton", root, "gacha_button");
         draw.transform.localPosition = new Vector3(0, -420, 0);
         // The button's idle pulse; the draw stops it and the end of the show starts it again.
-        TweenScale pulse = draw.gameObject.AddComponent<TweenScale>();
-        pulse.from = Vector3.one;
-        pulse.to = new Vector3(1.1f, 1.1f, 1);
-        pulse.duration = 0.5f;
-        pulse.style = UITweener.Style.PingPong;
+        Pulse(draw.gameObject);
         draw._gachaMachine = machine;
         draw._handle = handle;
         draw._smallBall = smallBall;
@@ -76,9 +66,7 @@ public static class GachaScene
     private static TweenPosition Half(string name, Transform ball, int side, out TweenAlpha fade)
     {
         GameObject half = Sprite(name, ball, new Vector3(50 * side, 0, 0), side < 0 ? "gacha_ball_left" : "gacha_ball_right");
-        TweenPosition move = Tween<TweenPosition>(half, 0.3f);
-        move.from = half.transform.localPosition;
-        move.to = new Vector3(300 * side, 0, 0);
+        TweenPosition move = Move(half, 0.3f, new Vector3(300 * side, 0, 0));
         fade = Tween<TweenAlpha>(half, 0.3f);
         fade.from = 1;
         fade.to = 0;

@@ -18,13 +18,10 @@ public class GameHost
         _output = output;
         EngineLoop.Reset(saveDir);
         EngineLoop.Output = output;
-        EngineLoop.Build(() =>
-        {
-            GameObject managers = new GameObject("Managers", typeof(SceneNavigator), typeof(FadeTransition), typeof(AdManager),
-                typeof(CommonNativeManager), typeof(RankingManager), typeof(ShareManager), typeof(CustomVibrateManager),
-                typeof(BGMManager), typeof(MopubController));
-            Object.DontDestroyOnLoad(managers);
-        });
+        // The managers' object; its SceneNavigator keeps it across scene loads.
+        EngineLoop.Build(() => new GameObject("Managers", typeof(SceneNavigator), typeof(FadeTransition), typeof(AdManager),
+            typeof(CommonNativeManager), typeof(RankingManager), typeof(ShareManager), typeof(CustomVibrateManager),
+            typeof(BGMManager), typeof(MopubController)));
         EngineLoop.RegisterScene("Game", GameScene.Build);
         EngineLoop.RegisterScene("Collection", CollectionScene.Build);
         EngineLoop.RegisterScene("Gacha", GachaScene.Build);

@@ -10,6 +10,8 @@ using static SceneKit;
 public static class GameScene
 {
     private static readonly Vector3 Start = new Vector3(-1f, 0.02f, 0f);
+    // The eight themes as the scripts' colour fields spell them (Water's _targetBlue, _fogPurle...).
+    private static readonly string[] Themes = { "Blue", "Green", "Purle", "Pink", "Blue2", "Green2", "Purle2", "Pink2" };
 
     public static void Build()
     {
@@ -78,12 +80,11 @@ public static class GameScene
         Trigger("FlowerDestroyTrigger", go.transform, new Vector3(-17.5f, 0f, -17.5f), new Vector3(25f, 0.6f, 25f), "FlowerDestroyTrigger");
         Color[] water = Palette(0x6FB7E6, 0x73D9A8, 0xA58FE0, 0xF29FC0, 0x9CD3F2, 0xA3EBC8, 0xC7B8F0, 0xF7C6DA);
         Color[] fog = Palette(0xCFE8FF, 0xD2F7E4, 0xE1D8FF, 0xFFDCEA, 0xE3F3FF, 0xE4FAEE, 0xEDE6FF, 0xFFEAF2);
-        string[] names = { "Blue", "Green", "Purle", "Pink", "Blue2", "Green2", "Purle2", "Pink2" };
         Water component = go.AddComponent<Water>();
         for (int i = 0; i < 8; i++)
         {
-            Set(component, "_target" + names[i], water[i]);
-            Set(component, "_fog" + names[i], fog[i]);
+            Set(component, "_target" + Themes[i], water[i]);
+            Set(component, "_fog" + Themes[i], fog[i]);
         }
         return component;
     }
@@ -137,11 +138,10 @@ public static class GameScene
         Platform platform = Add<Platform>(root, "_base", platformBase.transform, "_centralPoint", point.GetComponent<BoxCollider>());
 
         Color[] targets = Palette(0x7FB4F0, 0x7FE0B0, 0xA894EB, 0xF2A0C4, 0xA6CCF5, 0xA8EDCB, 0xC4B5F2, 0xF7C0D8);
-        string[] colors = { "Blue", "Green", "Purle", "Pink", "Blue2", "Green2", "Purle2", "Pink2" };
         string[] pairs = { "_blue", "_green", "_purple", "_pink", "_blue2", "_green2", "_purple2", "_pink2" };
         for (int i = 0; i < 8; i++)
         {
-            Set(platform, "_target" + colors[i], targets[i]);
+            Set(platform, "_target" + Themes[i], targets[i]);
             Set(platform, pairs[i], new[] { Material(Color.Lerp(targets[i], Color.white, 0.5f)), Material(targets[i]) });
         }
         if (final)

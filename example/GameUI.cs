@@ -50,7 +50,7 @@ public static class GameUI
         starBackground.GetComponent<UISprite>().alpha = 0;
         TweenAlpha starAlpha = Tween<TweenAlpha>(starBackground, 0.5f);
         starAlpha.from = 0;
-        ParticleSystem[] stars = { Obj("StarFx1", hud).AddComponent<ParticleSystem>(), Obj("StarFx2", hud).AddComponent<ParticleSystem>() };
+        ParticleSystem[] stars = { Particle("StarFx1", hud), Particle("StarFx2", hud) };
         GameObject sunShaft = Sprite("SunShaft", hud, "sun_shaft");
 
         // Title UI.
@@ -86,9 +86,7 @@ public static class GameUI
         for (int i = 0; i < items.Length; i++)
         {
             items[i].transform.localPosition = gearPosition;
-            setting._buttons[i] = Tween<TweenPosition>(items[i], 0.2f);
-            setting._buttons[i].from = gearPosition;
-            setting._buttons[i].to = gearPosition + new Vector3(0, -80 * (i + 1), 0);
+            setting._buttons[i] = Move(items[i], 0.2f, gearPosition + new Vector3(0, -80 * (i + 1), 0));
         }
 
         SkinButtonAssistant skin = Button<SkinButtonAssistant>("SkinButton", title, "btn_skin");
@@ -154,10 +152,7 @@ public static class GameUI
         UILabel continueLabel = Words("ContinueLabel", cont, "コンティニュー？", "CONTINUE?", "继续？");
         GameObject newBest = Words("NewBestLabel", cont, "ハイスコア更新！", "NEW BEST!", "新纪录！", false).gameObject;
         GameObject circle = Obj("ContinueCircle", cont);
-        TweenScale pulse = circle.AddComponent<TweenScale>();
-        pulse.to = new Vector3(1.1f, 1.1f, 1);
-        pulse.duration = 0.5f;
-        pulse.style = UITweener.Style.PingPong;
+        Pulse(circle);
         GameObject gauge = Sprite("CountDownGauge", circle.transform, "continue_gauge");
         gauge.GetComponent<UISprite>().fillAmount = 0;
         ContinueCountDown countDown = gauge.AddComponent<ContinueCountDown>();

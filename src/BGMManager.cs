@@ -22,14 +22,14 @@ public class BGMManager : SingletonMonoBehaviour<BGMManager>
         _audioSource.mute = UserData.IsMute;
     }
 
-    /// <summary>Fades the current music out, then plays BGM/nextName if a name is given.</summary>
+    /// <summary>Fades the current music out and stops it. The one caller names no next tune to play.</summary>
     public void FadeOutBGM(string nextName)
     {
         StopAllCoroutines();
-        StartCoroutine(FadeOut(nextName));
+        StartCoroutine(FadeOut());
     }
 
-    private IEnumerator FadeOut(string nextName)
+    private IEnumerator FadeOut()
     {
         float startVolume = _audioSource.volume;
         for (float t = 0; t < FADE_TIME; t += Time.unscaledDeltaTime)
@@ -39,11 +39,6 @@ public class BGMManager : SingletonMonoBehaviour<BGMManager>
         }
         _audioSource.Stop();
         _audioSource.volume = 1;
-        if (!nextName.IsNullOrEmpty())
-        {
-            _audioSource.clip = Resources.Load<AudioClip>("BGM/" + nextName);
-            _audioSource.Play();
-        }
     }
 
     public void Pause()

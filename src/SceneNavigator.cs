@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class SceneNavigator : SingletonMonoBehaviour<SceneNavigator>
 {
-    private string _beforeSceneName = string.Empty;
     private string _nextSceneName;
 
     public event Action<int> OnLoadedScene;
@@ -19,10 +18,7 @@ public class SceneNavigator : SingletonMonoBehaviour<SceneNavigator>
     }
 
     /// <summary>The scene active when the last load was asked for; empty until then.</summary>
-    public string BeforeSceneName
-    {
-        get { return _beforeSceneName; }
-    }
+    public string BeforeSceneName { get; private set; } = string.Empty;
 
     protected override void Init()
     {
@@ -33,15 +29,12 @@ public class SceneNavigator : SingletonMonoBehaviour<SceneNavigator>
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        if (OnLoadedScene != null)
-        {
-            OnLoadedScene(scene.buildIndex);
-        }
+        OnLoadedScene?.Invoke(scene.buildIndex);
     }
 
     public void LoadScene(string sceneName)
     {
-        _beforeSceneName = CurrentSceneName;
+        BeforeSceneName = CurrentSceneName;
         SceneManager.LoadScene(sceneName);
     }
 
@@ -52,7 +45,7 @@ public class SceneNavigator : SingletonMonoBehaviour<SceneNavigator>
 
     public void MoveSceneFade(string sceneName)
     {
-        _beforeSceneName = CurrentSceneName;
+        BeforeSceneName = CurrentSceneName;
         _nextSceneName = sceneName;
         GetComponent<FadeTransition>().FadeOut();
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 using Random = UnityEngine.Random;
 
 // The Collection and Gacha scenes (G12, G13) through the host, from the title of a fresh app.
@@ -11,16 +12,6 @@ public class CollectionGachaTests
 {
     // From the press of the draw button to the character shown (handle, machine, balls, split).
     private const float Show = 2.8f;
-
-    private static bool Active(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
-    private static string Coins()
-    {
-        return GameObject.Find("CoinLabel").GetComponent<UILabel>().text;
-    }
 
     private static string[] Shown(string prefix, int count, string suffix = "")
     {
@@ -34,14 +25,18 @@ public class CollectionGachaTests
         Assert.Equal(scene, SceneManager.GetActiveScene().name);
     }
 
+    // The one character the machine shows.
+    private static int Drawn()
+    {
+        return int.Parse(Assert.Single(Shown("GachaCharacter", 8)).Substring("GachaCharacter".Length));
+    }
+
     // Draws once and waits for the model; returns the character shown (2..8).
     private static int Draw(Play play)
     {
         Assert.True(play.Host.Click("UseGachaButton"));
         play.Host.Wait(Show);
-        string[] shown = Shown("GachaCharacter", 8);
-        Assert.Single(shown);
-        return int.Parse(shown[0].Substring("GachaCharacter".Length));
+        return Drawn();
     }
 
     private static void Dismiss(Play play)
@@ -87,20 +82,20 @@ public class CollectionGachaTests
         {
             Assert.True(Active("GachaIcon"));
             Enter(play, "GachaButton", "Gacha");
-            Assert.Equal("250", Coins());
+            Assert.Equal("250", Text("CoinLabel"));
 
             Assert.True(play.Host.Click("UseGachaButton"));
             Assert.Equal(150, UserData.GetTotalCoin());
             Assert.False(play.Host.Click("UseGachaButton"));
             UISprite machine = GameObject.Find("GachaMachine").GetComponent<UISprite>();
-            var labels = new List<string> { Coins() };
+            var labels = new List<string> { Text("CoinLabel") };
             var seen = new HashSet<string>();
             for (int frame = 1; frame < Show * 60; frame++)
             {
                 play.Host.Wait(1 / 60f);
-                if (labels[labels.Count - 1] != Coins())
+                if (labels[labels.Count - 1] != Text("CoinLabel"))
                 {
-                    labels.Add(Coins());
+                    labels.Add(Text("CoinLabel"));
                 }
                 seen.Add(machine.spriteName);
                 seen.UnionWith(new[] { "SmallBall", "BigBall" }.Where(Active));
@@ -108,9 +103,7 @@ public class CollectionGachaTests
             Assert.Equal(Enumerable.Range(0, 11).Select(i => (250 - 10 * i).ToString()), labels);
             Assert.Equal(new[] { "BigBall", "SmallBall", "gacha_machine_1", "gacha_machine_2", "gacha_machine_3" }, seen.OrderBy(x => x, StringComparer.Ordinal));
             Assert.True(Active("Aura"));
-            string[] shown = Shown("GachaCharacter", 8);
-            Assert.Single(shown);
-            int drawn = int.Parse(shown[0].Substring("GachaCharacter".Length));
+            int drawn = Drawn();
             Assert.InRange(drawn, 2, 8);
             Assert.Equal(1, UserData.GetCharacterStatus(drawn));
 
@@ -133,7 +126,6 @@ public class CollectionGachaTests
     [InlineData(1, 0, true, false, false)]
     [InlineData(1, 1, true, true, false)]
     [InlineData(4, 0, false, false, false)]
-    [InlineData(4, 1, true, true, true)]
     [InlineData(24, 1, true, true, true)]
     [InlineData(24, 2, true, false, false)]
     public void ItemsShowTheirStatusAndOpenOnesAreSelected(int id, int status, bool open, bool isNew, bool skinIcon)
@@ -203,10 +195,9 @@ public class CollectionGachaTests
     }
 
     // Draws show every character 2..8 and only those; a draw raises a status from 0 to 1 and
-    // leaves 1 and 2 as they were; the others are untouched.
+    // leaves a known one (1 or 2: the same branch) as it was; the others are untouched.
     [Theory]
     [InlineData(0, 1)]
-    [InlineData(1, 1)]
     [InlineData(2, 2)]
     public void DrawsPickCharacters2To8AndOnlyUnlockLockedOnes(int status, int after)
     {

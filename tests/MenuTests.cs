@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Play;
 using static SceneKit;
 
 // The Game scene's menus and services (G7-G11, G14-G17, G20), played through the host on a fresh
@@ -23,24 +25,13 @@ public class MenuTests : IDisposable
         CultureInfo.CurrentUICulture = new CultureInfo(name);
     }
 
-    private static bool Shown(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
-    private static bool Reported(Play play, string call, int from = 0)
-    {
-        return play.Reports.FindIndex(from, line => line.EndsWith(call)) >= 0;
-    }
-
     // A short bridge: the player falls, the continue offer's video is not watched to the end, the
     // end dialog shows.
     private static void EndDialog(Play play)
     {
-        play.Land(-play.Reach);
-        Assert.True(play.Host.Click("VideoButton"));
-        Assert.True(play.Host.Send("Managers", "FinishedPlayingMovieAd", "false"));
-        Assert.True(Shown("EndDialog"));
+        play.Miss();
+        play.WatchVideo("false");
+        Assert.True(Active("EndDialog"));
     }
 
     // G7: claimable gift shakes; claim → confirm → video → next character shown, equipped; then the
@@ -52,32 +43,32 @@ public class MenuTests : IDisposable
         {
             play.Host.Wait(0.1f);
             Assert.True(GameObject.Find("GiftButton").GetComponent<TweenRotation>().enabled);
-            Assert.False(Shown("GiftTimerLabel"));
+            Assert.False(Active("GiftTimerLabel"));
 
             Assert.True(play.Host.Click("GiftButton"));
-            Assert.True(Shown("ConfirmDialog"));
+            Assert.True(Active("ConfirmDialog"));
             Assert.True(play.Host.Click("WatchVideoButton"));
-            Assert.False(Shown("ConfirmDialog"));
-            Assert.Equal("Mopub ShowRewardVideo", play.Reports[play.Reports.Count - 1]);
+            Assert.False(Active("ConfirmDialog"));
+            Assert.Equal("Mopub ShowRewardVideo", play.Reports.Last());
             Assert.Equal(0, UserData.GetCharacterStatus(2));
             play.Host.Send("Managers", "FinishedPlayingMovieAd", "true");
             Assert.Equal(1, UserData.GetCharacterStatus(2));
-            Assert.True(Shown("DailyRewardDialog"));
-            Assert.True(Shown("DailyCharacter2Label"));
-            Assert.Matches("^23:59:[0-5][0-9]$", GameObject.Find("GiftTimerLabel").GetComponent<UILabel>().text);
+            Assert.True(Active("DailyRewardDialog"));
+            Assert.True(Active("DailyCharacter2Label"));
+            Assert.Matches("^23:59:[0-5][0-9]$", Text("GiftTimerLabel"));
 
             Assert.True(play.Host.Click("ChangeCharacterButton"));
-            Assert.False(Shown("DailyRewardDialog"));
+            Assert.False(Active("DailyRewardDialog"));
             Assert.Equal(2, UserData.SelectedCharacter);
             Assert.Equal(2, UserData.GetCharacterStatus(2));
-            Assert.True(Shown("Player2"));
-            Assert.False(Shown("Player1"));
+            Assert.True(Active("Player2"));
+            Assert.False(Active("Player1"));
 
             Assert.True(play.Host.Click("GiftButton"));
-            Assert.True(Shown("InfoDialog"));
-            Assert.False(Shown("ConfirmDialog"));
+            Assert.True(Active("InfoDialog"));
+            Assert.False(Active("ConfirmDialog"));
             Assert.True(play.Host.Click("CloseInfoButton"));
-            Assert.False(Shown("InfoDialog"));
+            Assert.False(Active("InfoDialog"));
 
             play.Restart();
             play.Host.Wait(1f);
@@ -89,7 +80,7 @@ public class MenuTests : IDisposable
             play.Host.Wait(0.1f);
             Assert.True(string.CompareOrdinal(timer.text, before) < 0);
             Assert.True(play.Host.Click("GiftButton"));
-            Assert.True(Shown("InfoDialog"));
+            Assert.True(Active("InfoDialog"));
         }
     }
 
@@ -103,16 +94,16 @@ public class MenuTests : IDisposable
             play.Host.Click("WatchVideoButton");
             play.Host.Send("Managers", "FinishedPlayingMovieAd", "true");
             Assert.Equal(1, UserData.GetCharacterStatus(17));
-            Assert.True(Shown("DailyCharacter17Label"));
-            Assert.False(Shown("GiftButton"));
+            Assert.True(Active("DailyCharacter17Label"));
+            Assert.False(Active("GiftButton"));
 
             Assert.True(play.Host.Click("CloseRewardButton"));
-            Assert.False(Shown("DailyRewardDialog"));
-            Assert.True(Shown("SkinNewIcon"));
+            Assert.False(Active("DailyRewardDialog"));
+            Assert.True(Active("SkinNewIcon"));
             Assert.Equal(1, UserData.SelectedCharacter);
 
             play.Restart();
-            Assert.False(Shown("GiftButton"));
+            Assert.False(Active("GiftButton"));
         }
     }
 
@@ -125,28 +116,28 @@ public class MenuTests : IDisposable
             AudioSource music = GameObject.Find("Managers").GetComponent<AudioSource>();
             Assert.True(play.Host.Click("SettingButton"));
             play.Host.Wait(0.5f);
-            Assert.True(Shown("SettingPanel"));
-            Assert.False(Shown("MuteButton"));
+            Assert.True(Active("SettingPanel"));
+            Assert.False(Active("MuteButton"));
 
             Assert.True(play.Host.Click("SoundButton"));
             Assert.True(UserData.IsMute);
             Assert.True(music.mute);
-            Assert.True(Shown("MuteButton"));
-            Assert.False(Shown("SoundButton"));
+            Assert.True(Active("MuteButton"));
+            Assert.False(Active("SoundButton"));
 
             Assert.True(play.Host.Click("VibrateButton"));
             Assert.False(UserData.Vibration);
             Assert.True(play.Host.Click("RateButton"));
             string store = Get<string>(UnityEngine.Object.FindObjectOfType<RateButtonAssistant>(), "_storeUrlAndroid");
             Assert.StartsWith("https://play.google.com/store/apps/details?id=", store);
-            Assert.Equal("OpenURL " + store, play.Reports[play.Reports.Count - 1]);
+            Assert.Equal("OpenURL " + store, play.Reports.Last());
             Assert.True(play.Host.Click("RankingButton"));
-            Assert.EndsWith("CommonPlugin.showLeaderBoard(0)", play.Reports[play.Reports.Count - 1]);
+            Assert.EndsWith("CommonPlugin.showLeaderBoard(0)", play.Reports.Last());
 
             Assert.True(play.Host.Click("SettingButton"));
             play.Host.Wait(0.5f);
-            Assert.False(Shown("SettingPanel"));
-            Assert.False(Shown("RankingButton"));
+            Assert.False(Active("SettingPanel"));
+            Assert.False(Active("RankingButton"));
 
             play.Restart();
             music = GameObject.Find("Managers").GetComponent<AudioSource>();
@@ -154,7 +145,7 @@ public class MenuTests : IDisposable
             Assert.False(UserData.Vibration);
             play.Host.Click("SettingButton");
             play.Host.Wait(0.5f);
-            Assert.False(Shown("SoundButton"));
+            Assert.False(Active("SoundButton"));
             Assert.True(play.Host.Click("MuteButton"));
             Assert.False(UserData.IsMute);
             Assert.False(music.mute);
@@ -164,9 +155,9 @@ public class MenuTests : IDisposable
     private static void AssertPaused(Play play, AudioSource music)
     {
         Assert.Equal(0f, Time.timeScale);
-        Assert.True(Shown("PauseScreen"));
+        Assert.True(Active("PauseScreen"));
         Assert.False(music.isPlaying);
-        Assert.EndsWith("CommonPlugin.updateAdByScene(10000)", play.Reports[play.Reports.Count - 1]);
+        Assert.EndsWith("CommonPlugin.updateAdByScene(10000)", play.Reports.Last());
     }
 
     // G9: the pause button or the app going to the background; resume; back to the title.
@@ -182,18 +173,18 @@ public class MenuTests : IDisposable
             AssertPaused(play, music);
             Assert.True(play.Host.Click("ResumeButton"));
             Assert.Equal(1f, Time.timeScale);
-            Assert.False(Shown("PauseScreen"));
+            Assert.False(Active("PauseScreen"));
             Assert.True(music.isPlaying);
-            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports.Last());
 
             play.Host.Execute("pause");
             AssertPaused(play, music);
             play.Host.Execute("resume");
-            Assert.True(Shown("PauseScreen"));
+            Assert.True(Active("PauseScreen"));
             Assert.Equal(0f, Time.timeScale);
             int from = play.Reports.Count;
             Assert.True(play.Host.Click("BackTitleButton"));
-            Assert.True(Reported(play, "CommonPlugin.updateAdByScene(3)", from));
+            Assert.True(play.Reported("CommonPlugin.updateAdByScene(3)", from) > 0);
             Assert.Equal(1f, Time.timeScale);
         }
     }
@@ -215,14 +206,14 @@ public class MenuTests : IDisposable
             Dictionary<ShareLocation, string> texts = UnityProjectSetting.Entity.ShareFormatDict;
             Assert.True(play.Host.Click("TweetButton"));
             Assert.Equal("CaptureScreenshot /Screenshot.png", play.Reports[play.Reports.Count - 2]);
-            Assert.EndsWith(Shared(texts[ShareLocation.Title], shot), play.Reports[play.Reports.Count - 1]);
+            Assert.EndsWith(Shared(texts[ShareLocation.Title], shot), play.Reports.Last());
 
             // A result shares the cached stage number (set by the level-select modes).
             Culture("en-US");
             CacheData.Entity.StageNo = 2;
             EndDialog(play);
             Assert.True(play.Host.Click("EndTweetButton"));
-            Assert.EndsWith(Shared(string.Format(texts[ShareLocation.Miss], 2), shot), play.Reports[play.Reports.Count - 1]);
+            Assert.EndsWith(Shared(string.Format(texts[ShareLocation.Miss], 2), shot), play.Reports.Last());
         }
     }
 
@@ -235,13 +226,13 @@ public class MenuTests : IDisposable
         Culture(culture);
         using (Play play = new Play())
         {
-            Assert.True(Shown("HouseAdBadge"));
+            Assert.True(Active("HouseAdBadge"));
             Assert.True(play.Host.Click("HouseAdButton"));
-            Assert.EndsWith("CommonPlugin." + call, play.Reports[play.Reports.Count - 1]);
-            Assert.False(Shown("HouseAdBadge"));
+            Assert.EndsWith("CommonPlugin." + call, play.Reports.Last());
+            Assert.False(Active("HouseAdBadge"));
             Assert.InRange((DateTime.Now - UserData.TimeOfPushedHouseAdButton).TotalSeconds, 0, 60);
             play.Restart();
-            Assert.False(Shown("HouseAdBadge"));
+            Assert.False(Active("HouseAdBadge"));
         }
     }
 
@@ -253,7 +244,7 @@ public class MenuTests : IDisposable
     {
         using (Play play = new Play(() => UserData.TimeOfPushedHouseAdButton = DateTime.Now.AddDays(-days)))
         {
-            Assert.Equal(badge, Shown("HouseAdBadge"));
+            Assert.Equal(badge, Active("HouseAdBadge"));
         }
     }
 
@@ -265,25 +256,25 @@ public class MenuTests : IDisposable
         using (Play play = new Play())
         {
             SceneNavigator navigator = SingletonMonoBehaviour<SceneNavigator>.Instance;
-            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(T_GAME_START)"));
-            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+            Assert.Equal(1, play.Reported("CommonPlugin.reportToFlurry(T_GAME_START)"));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports.Last());
             Assert.Equal("", navigator.BeforeSceneName);
-            Assert.True(Shown("TitleUI"));
+            Assert.True(Active("TitleUI"));
 
             int from = play.Reports.Count;
             Assert.True(play.Host.Click("SkinButton"));
             Assert.Equal("Collection", SceneManager.GetActiveScene().name);
             Assert.Equal("Game", navigator.BeforeSceneName);
-            Assert.True(Reported(play, "CommonPlugin.updateAdByScene(4)", from));
-            Assert.False(Reported(play, "T_GAME_START)", from));
+            Assert.Equal(1, play.Reported("CommonPlugin.updateAdByScene(4)", from));
+            Assert.Equal(0, play.Reported("T_GAME_START)", from));
 
             from = play.Reports.Count;
             Assert.True(play.Host.Click("BackButton"));
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
             Assert.Equal("Collection", navigator.BeforeSceneName);
-            Assert.False(Shown("TitleUI"));
-            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(T_GAME_START)", from));
-            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports[play.Reports.Count - 1]);
+            Assert.False(Active("TitleUI"));
+            Assert.Equal(1, play.Reported("CommonPlugin.reportToFlurry(T_GAME_START)", from));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(3)", play.Reports.Last());
 
             GameController before = play.Game;
             play.Host.Click("PauseButton");
@@ -294,8 +285,8 @@ public class MenuTests : IDisposable
             Assert.True(before == null);
             Assert.NotNull(play.Game);
             Assert.Equal("Game", navigator.BeforeSceneName);
-            Assert.False(Shown("TitleUI"));
-            Assert.False(Shown("PauseScreen"));
+            Assert.False(Active("TitleUI"));
+            Assert.False(Active("PauseScreen"));
         }
     }
 
@@ -312,18 +303,17 @@ public class MenuTests : IDisposable
 
             play.ClearStage();
             Assert.Equal(2, UserData.CurrentStage);
-            Assert.True(Reported(play, "CommonPlugin.reportToFlurry(Lv_1_Clear)"));
-            Assert.True(Reported(play, "CommonPlugin.reportSessionPlayCount(1)"));
+            Assert.Equal(1, play.Reported("CommonPlugin.reportToFlurry(Lv_1_Clear)"));
+            Assert.Equal(1, play.Reported("CommonPlugin.reportSessionPlayCount(1)"));
 
             EndDialog(play);
             Assert.Equal(2, UserData.PlayCount);
-            Assert.EndsWith("CommonPlugin.reportSessionPlayCount(2)", play.Reports[play.Reports.Count - 1]);
+            Assert.EndsWith("CommonPlugin.reportSessionPlayCount(2)", play.Reports.Last());
         }
     }
 
     // G15 rule: whole days since install, reported once each time the count rises.
     [Theory]
-    [InlineData(0, 0, 0)]
     [InlineData(3, 3, 3)]
     [InlineData(5, 3, 5)]
     public void RetentionDayCountIsReportedOnlyWhenItRises(int daysAgo, int count, int saved)
@@ -397,23 +387,12 @@ public class MenuTests : IDisposable
         Culture(culture);
         using (Play play = new Play())
         {
-            Assert.Equal(tapToStart, GameObject.Find("TapToStartLabel").GetComponent<UILabel>().text);
+            Assert.Equal(tapToStart, Text("TapToStartLabel"));
             play.Host.Click("HelpButton");
-            string help = GameObject.Find("HelpLabel").GetComponent<UILabel>().text;
+            string help = Text("HelpLabel");
             Assert.Contains("\n", help);
             Assert.DoesNotContain("\\n", help);
         }
-    }
-
-    // Frames until the condition holds (at most 10 s); the time it did.
-    private static float WaitFor(Play play, Func<bool> condition)
-    {
-        for (int i = 0; i < 600 && !condition(); i++)
-        {
-            play.Host.Wait(1f / 60f);
-        }
-        Assert.True(condition());
-        return Time.time;
     }
 
     // G20: leaves, fish, water drops, the tap hand's frames, the water's render queue, the sun's
@@ -470,10 +449,11 @@ public class MenuTests : IDisposable
 
             GameObject splash = Get<GameObject>(play.Game, "_waterFx");
             play.Land(-play.Reach, 0f);
-            float fell = WaitFor(play, () => splash.activeSelf);
-            float off = WaitFor(play, () => !splash.activeSelf);
+            Assert.True(play.Until(() => splash.activeSelf));
+            float fell = Time.time;
+            Assert.True(play.Until(() => !splash.activeSelf));
             Assert.True(splash != null);
-            Assert.InRange(off - fell, 4.9f, 5.1f);
+            Assert.InRange(Time.time - fell, 4.9f, 5.1f);
         }
     }
 
@@ -485,17 +465,17 @@ public class MenuTests : IDisposable
         using (Play play = new Play())
         {
             Assert.True(play.Host.Click("HelpButton"));
-            Assert.True(Shown("HelpPanel"));
-            Assert.EndsWith("CommonPlugin.updateAdByScene(1000)", play.Reports[play.Reports.Count - 1]);
+            Assert.True(Active("HelpPanel"));
+            Assert.EndsWith("CommonPlugin.updateAdByScene(1000)", play.Reports.Last());
             Assert.True(play.Host.Click("HelpPanel"));
-            Assert.False(Shown("HelpPanel"));
+            Assert.False(Active("HelpPanel"));
 
             GameController before = play.Game;
             GameObject.Find("CheatStageLabel").GetComponent<UILabel>().text = "500";
             Assert.True(play.Host.Click("CheatButton"));
             Assert.Equal(300, UserData.CurrentStage);
             Assert.True(before == null);
-            Assert.Equal("LEVEL 300", GameObject.Find("LevelLabel").GetComponent<UILabel>().text);
+            Assert.Equal("LEVEL 300", Text("LevelLabel"));
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// One run of the app through the host, on a fresh save folder, played as a person would.
@@ -38,6 +40,34 @@ public sealed class Play : IDisposable
 
     public List<string> Reports { get { return EngineLoop.Reports; } }
 
+    /// <summary>How many native calls, from index from on, end with call.</summary>
+    public int Reported(string call, int from = 0)
+    {
+        return Reports.Skip(from).Count(line => line.EndsWith(call));
+    }
+
+    /// <summary>Whether the named object is in the scene and active.</summary>
+    public static bool Active(string name)
+    {
+        return GameObject.Find(name) != null;
+    }
+
+    /// <summary>The text of the named label.</summary>
+    public static string Text(string name)
+    {
+        return GameObject.Find(name).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Waits frame by frame until the condition holds (at most 10 s); whether it does.</summary>
+    public bool Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++)
+        {
+            Host.Wait(1f / 60f);
+        }
+        return condition();
+    }
+
     /// <summary>Distance from the bridge's hinge to the target's centre along the way the bridge falls.</summary>
     public float Reach
     {
@@ -57,14 +87,30 @@ public sealed class Play : IDisposable
         Host.Wait(wait);
     }
 
-    /// <summary>Lands on the centre of every platform until the stage is cleared.</summary>
-    public void ClearStage()
+    /// <summary>Lands on every centre up to the final platform, then waits (6 s: the next stage is loaded).</summary>
+    public void ClearStage(float wait = 6f)
     {
         while (!Game.TargetPlatform.IsFinal)
         {
             Land(0f);
         }
-        Land(0f, 6f);
+        Land(0f, wait);
+    }
+
+    /// <summary>A bridge one growth step long; returns a moment after the continue dialog opens.</summary>
+    public void Miss()
+    {
+        Land(-Reach, 0.5f);
+        Assert.True(Until(() => Active("ContinueDialog")), "ContinueDialog did not show");
+        Host.Wait(0.2f);
+    }
+
+    /// <summary>The continue dialog's video button, a video's length, then the ad network's answer.</summary>
+    public void WatchVideo(string result)
+    {
+        Assert.True(Host.Click("VideoButton"));
+        Host.Wait(3f);
+        Assert.True(Host.Send("Managers", "FinishedPlayingMovieAd", result));
     }
 
     public void Dispose()

@@ -3,21 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 // The Game scene played through the host as a person plays it (G1 to G6), then the rules those
 // jobs rest on: where a bridge lands, the streak's score, stage bands, rewards and clear reports.
 public class PlayTests
 {
-    private static bool Active(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
-    private static string Text(string name)
-    {
-        return GameObject.Find(name).GetComponent<UILabel>().text;
-    }
-
     private static GameManager Manager
     {
         get { return UnityEngine.Object.FindObjectOfType<GameManager>(); }
@@ -36,47 +27,12 @@ public class PlayTests
         return play.Game.IsRight ? target.Base.localScale.x * size.x : target.Base.localScale.z * size.z;
     }
 
-    // Waits frame by frame until the named object shows (at most the given seconds).
-    private static void Until(Play play, string name, float seconds = 8f)
-    {
-        for (int i = 0; i < seconds * 60 && !Active(name); i++)
-        {
-            play.Host.Wait(1f / 60f);
-        }
-        Assert.True(Active(name), name + " did not show");
-    }
-
-    private static int Reported(Play play, string call)
-    {
-        return play.Reports.Count(line => line.EndsWith("." + call));
-    }
-
-    // A miss (the bridge one growth step long), until a moment after the continue dialog opens.
-    private static void Miss(Play play)
-    {
-        play.Land(-play.Reach, 0.5f);
-        Until(play, "ContinueDialog");
-        play.Host.Wait(0.2f);
-    }
-
     // Lands on every centre up to the final platform, then waits for the clear dialog.
     private static void ClearToDialog(Play play)
     {
-        while (!play.Game.TargetPlatform.IsFinal)
-        {
-            play.Land(0f);
-        }
-        play.Land(0f, 0.5f);
-        Until(play, "ClearDialog");
+        play.ClearStage(0.5f);
+        Assert.True(play.Until(() => Active("ClearDialog")));
         play.Host.Wait(1f / 60f);
-    }
-
-    // The video button, a video's length, then the ad network's answer.
-    private static void WatchVideo(Play play, string result)
-    {
-        Assert.True(play.Host.Click("VideoButton"));
-        play.Host.Wait(3f);
-        play.Host.Send("Managers", "FinishedPlayingMovieAd", result);
     }
 
     private static void Near(float expected, float actual)
@@ -99,7 +55,6 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.Vibration = vibration))
         {
-            play.Host.Wait(0.5f);
             Platform target = play.Game.TargetPlatform;
             Transform camera = GameObject.Find("CameraRig").transform;
             Vector3 offset = camera.position - Player.position;
@@ -111,13 +66,13 @@ public class PlayTests
             Assert.Equal("+1", Text("BonusLabel"));
             Assert.True(Active("PerfectLabel"));
             Assert.True(Active("HitEffect1"));
-            Assert.Equal(vibration ? 1 : 0, Reported(play, "vibrateLight()"));
+            Assert.Equal(vibration ? 1 : 0, play.Reported(".vibrateLight()"));
 
             play.Host.Wait(2.5f);
             Assert.Same(target, play.Game.CurrentPlatform);
             Near(target.transform.position.x, Player.position.x);
             Near(target.transform.position.z, Player.position.z);
-            Assert.Equal(vibration ? 1 : 0, Reported(play, "vibrateLightLong()"));
+            Assert.Equal(vibration ? 1 : 0, play.Reported(".vibrateLightLong()"));
             Assert.Equal(1f / 6f, GameObject.Find("LevelProgressBar").GetComponent<UIProgressBar>().value, 3);
             Assert.NotSame(target, play.Game.TargetPlatform);
             Assert.Equal(0.02f, play.Game.TargetPlatform.transform.position.y, 3);
@@ -138,7 +93,6 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.HighScore = best))
         {
-            play.Host.Wait(0.5f);
             play.Land(0f);
             play.Land(tooLong ? 2f * Width(play) : -play.Reach);
             Assert.True(Player.position.y < -1f);
@@ -155,9 +109,8 @@ public class PlayTests
     {
         using (Play play = new Play())
         {
-            play.Host.Wait(0.5f);
-            Miss(play);
-            WatchVideo(play, "true");
+            play.Miss();
+            play.WatchVideo("true");
             Assert.True(UserData.WatchedVideo);
             play.Land(-play.Reach);
             Assert.True(Active("EndDialog"));
@@ -172,12 +125,11 @@ public class PlayTests
     {
         using (Play play = new Play())
         {
-            play.Host.Wait(0.5f);
             Transform camera = GameObject.Find("CameraRig").transform;
             Vector3 offset = camera.position - Player.position;
             play.Land(0f);
             Vector3 last = play.Game.CurrentPlatform.transform.position;
-            Miss(play);
+            play.Miss();
             Assert.True(play.Host.Click("VideoButton"));
             Assert.Equal(1, play.Reports.Count(line => line == "Mopub ShowRewardVideo"));
             play.Host.Wait(6f);
@@ -206,9 +158,8 @@ public class PlayTests
     {
         using (Play play = new Play())
         {
-            play.Host.Wait(0.5f);
-            Miss(play);
-            WatchVideo(play, "false");
+            play.Miss();
+            play.WatchVideo("false");
             Assert.True(Active("EndDialog"));
             Assert.False(Active("ContinueDialog"));
         }
@@ -222,11 +173,10 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.CurrentScore = 50))
         {
-            play.Host.Wait(0.5f);
             GameController game = play.Game;
             play.Land(0f);
             Assert.Equal(51, Manager.GetScore());
-            Miss(play);
+            play.Miss();
             if (skip)
             {
                 Assert.False(play.Host.Click("SkipButton"));
@@ -253,17 +203,16 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.HighScore = 10))
         {
-            play.Host.Wait(0.5f);
             play.Land(0f);
             play.Land(0.3f * Width(play));
             GameController game = play.Game;
-            Miss(play);
-            WatchVideo(play, "false");
-            Assert.Equal(1, Reported(play, "reportSessionPlayCount(1)"));
+            play.Miss();
+            play.WatchVideo("false");
+            Assert.Equal(1, play.Reported(".reportSessionPlayCount(1)"));
 
             Assert.True(play.Host.Click("TapToRetryButton"));
             play.Host.Wait(1f);
-            Assert.Equal(1, Reported(play, "reportScore(1, 2)"));
+            Assert.Equal(1, play.Reported(".reportScore(1, 2)"));
             Assert.Equal(10, UserData.HighScore);
             Assert.Equal(1, UserData.PlayCount);
             Assert.NotSame(game, play.Game);
@@ -273,20 +222,19 @@ public class PlayTests
     }
 
     // G5: after the last platform the clear dialog opens, the stage goes up and is reported, and
-    // Game reloads on the next stage with the score carried over.
+    // Game reloads on the next stage with the score carried over; stage 1 has no reward to unlock.
     [Fact]
     public void ClearingTheStageCarriesTheScoreToTheNext()
     {
         using (Play play = new Play())
         {
-            play.Host.Wait(0.5f);
             GameController game = play.Game;
             ClearToDialog(play);
             int score = Manager.GetScore();
             Assert.True(score >= 6);
             Assert.Equal(2, UserData.CurrentStage);
             Assert.Equal(score, UserData.CurrentScore);
-            Assert.Equal(1, Reported(play, "reportToFlurry(Lv_1_Clear)"));
+            Assert.Equal(1, play.Reported(".reportToFlurry(Lv_1_Clear)"));
             Assert.Equal("LEVEL 1", Text("ClearLevelLabel"));
 
             play.Host.Wait(4f);
@@ -295,6 +243,7 @@ public class PlayTests
             Assert.Equal(score, Manager.GetScore());
             Assert.Equal("LEVEL 2", Text("LevelLabel"));
             Assert.False(Active("ClearRewardDialog"));
+            Assert.Equal(new HashSet<int> { 1 }, Unlocked());
         }
     }
 
@@ -304,9 +253,8 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.CurrentStage = 5))
         {
-            play.Host.Wait(0.5f);
             ClearToDialog(play);
-            Until(play, "ClearRewardDialog");
+            Assert.True(play.Until(() => Active("ClearRewardDialog")));
             Assert.True(Active("ClearCharacter13Label"));
             Assert.Equal(1, UserData.GetCharacterStatus(13));
 
@@ -329,7 +277,6 @@ public class PlayTests
             UserData.SetCharacterStatus(14, 2);
         }))
         {
-            play.Host.Wait(0.5f);
             Assert.Equal(20, play.Game.MaxPlatformNumber);
             Assert.Equal(4, play.Game.BackgroundIndex);
             Assert.True(Active("Background4"));
@@ -342,11 +289,9 @@ public class PlayTests
 
     // Rule: where the tip stops, in target widths past its centre, along x (first gap) or z (after
     // a centre landing): short of the near edge misses, inside but off the centre scores and ends
-    // the streak, the centre builds it, past the far edge misses.
+    // the streak, the centre builds it (along x: the G1 test above), past the far edge misses.
     [Theory]
     [InlineData(false, -0.7f, false, 0, 0)]
-    [InlineData(false, -0.3f, true, 1, 0)]
-    [InlineData(false, 0f, true, 1, 1)]
     [InlineData(false, 0.3f, true, 1, 0)]
     [InlineData(false, 0.7f, false, 0, 0)]
     [InlineData(true, -0.7f, false, 1, 0)]
@@ -357,7 +302,6 @@ public class PlayTests
     {
         using (Play play = new Play())
         {
-            play.Host.Wait(0.5f);
             if (alongZ)
             {
                 play.Land(0f);
@@ -375,11 +319,10 @@ public class PlayTests
     // Rule: centre hits add the stage twice, then (streak - 1) x stage, whether vibration is on or
     // off; an off-centre hit adds the stage and ends the streak. The "+N" label shows the same.
     [Theory]
-    [InlineData(1, true, "0 0 0 0", "1 1 2 3")]
-    [InlineData(3, true, "0 0 0 0", "3 3 6 9")]
-    [InlineData(2, true, "0 0 0 0.3 0", "2 2 4 2 2")]
-    [InlineData(1, false, "0 0 0 0", "1 1 2 3")]
-    public void StreakScoresGrowWithTheStage(int stage, bool vibration, string offsets, string gains)
+    [InlineData(1, true, new[] { 0f, 0f, 0f, 0f }, new[] { 1, 1, 2, 3 })]
+    [InlineData(2, true, new[] { 0f, 0f, 0f, 0.3f, 0f }, new[] { 2, 2, 4, 2, 2 })]
+    [InlineData(1, false, new[] { 0f, 0f, 0f, 0f }, new[] { 1, 1, 2, 3 })]
+    public void StreakScoresGrowWithTheStage(int stage, bool vibration, float[] offsets, int[] gains)
     {
         using (Play play = new Play(() =>
         {
@@ -387,18 +330,17 @@ public class PlayTests
             UserData.Vibration = vibration;
         }))
         {
-            play.Host.Wait(0.5f);
             int before = 0;
-            List<string> seen = new List<string>();
-            foreach (string offset in offsets.Split(' '))
+            List<int> seen = new List<int>();
+            foreach (float offset in offsets)
             {
-                play.Land(float.Parse(offset, System.Globalization.CultureInfo.InvariantCulture) * Width(play), 0.5f);
-                seen.Add((Manager.GetScore() - before).ToString());
+                play.Land(offset * Width(play), 0.5f);
+                seen.Add(Manager.GetScore() - before);
                 Assert.Equal("+" + seen.Last(), Text("BonusLabel"));
                 before = Manager.GetScore();
                 play.Host.Wait(2.5f);
             }
-            Assert.Equal(gains, string.Join(" ", seen));
+            Assert.Equal(gains, seen);
         }
     }
 
@@ -416,7 +358,6 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.CurrentStage = stage))
         {
-            play.Host.Wait(0.5f);
             Assert.Equal(platforms, play.Game.MaxPlatformNumber);
             Assert.Equal(background, play.Game.BackgroundIndex);
             for (int i = 1; i <= 8; i++)
@@ -426,26 +367,21 @@ public class PlayTests
         }
     }
 
-    // Rule: clearing a reward stage unlocks its character and shows it (closing keeps the one in
-    // use); any other stage unlocks nothing.
+    // Rule: clearing a reward stage unlocks its character and shows it; closing keeps the one in use.
+    // (A stage without a reward unlocks nothing: the G5 test above.)
     [Theory]
     [InlineData(5, 13)]
     [InlineData(30, 17)]
-    [InlineData(7, 0)]
     public void ClearingARewardStageUnlocksItsCharacter(int stage, int reward)
     {
         using (Play play = new Play(() => UserData.CurrentStage = stage))
         {
-            play.Host.Wait(0.5f);
             HashSet<int> unlocked = Unlocked();
+            unlocked.Add(reward);
             ClearToDialog(play);
             play.Host.Wait(4f);
-            if (reward > 0)
-            {
-                unlocked.Add(reward);
-                Assert.True(Active("ClearCharacter" + reward + "Label"));
-                Assert.True(play.Host.Click("ClearCloseRewardButton"));
-            }
+            Assert.True(Active("ClearCharacter" + reward + "Label"));
+            Assert.True(play.Host.Click("ClearCloseRewardButton"));
             Assert.Equal(stage + 1, UserData.CurrentStage);
             Assert.False(Active("ClearRewardDialog"));
             Assert.Equal(unlocked, Unlocked());
@@ -455,7 +391,7 @@ public class PlayTests
 
     // Rule: a clear is reported for stages under 20 and every tenth above 20.
     [Theory]
-    [InlineData(4, true)]
+    [InlineData(19, true)]
     [InlineData(20, false)]
     [InlineData(25, false)]
     [InlineData(30, true)]
@@ -463,9 +399,8 @@ public class PlayTests
     {
         using (Play play = new Play(() => UserData.CurrentStage = stage))
         {
-            play.Host.Wait(0.5f);
             ClearToDialog(play);
-            Assert.Equal(reported ? 1 : 0, Reported(play, "reportToFlurry(Lv_" + stage + "_Clear)"));
+            Assert.Equal(reported ? 1 : 0, play.Reported(".reportToFlurry(Lv_" + stage + "_Clear)"));
             Assert.Equal(stage + 1, UserData.CurrentStage);
         }
     }

@@ -13,17 +13,17 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return To(target, duration, () => target.localScale, v => target.localScale = v, endValue);
+            return To(target, duration, () => target.localScale, v => target.localScale = v, endValue, Vector3.LerpUnclamped);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(target, duration, () => target.position, v => target.position = v, endValue);
+            return To(target, duration, () => target.position, v => target.position = v, endValue, Vector3.LerpUnclamped);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
+            return To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue, Vector3.LerpUnclamped);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
@@ -33,7 +33,7 @@ namespace DG.Tweening
                 Vector3 p = target.localPosition;
                 p.y = v;
                 target.localPosition = p;
-            }, endValue);
+            }, endValue, Mathf.LerpUnclamped);
         }
 
         // Turns each Euler axis the short way round (at most 180 degrees), ending at endValue.
@@ -47,24 +47,20 @@ namespace DG.Tweening
             }));
         }
 
-        public static int DOKill(this Component target)
+        public static void DOKill(this Component target)
         {
-            return DOTweenRunner.Kill(target);
+            DOTweenRunner.Kill(target);
         }
 
+        // The eased progress stays within 0..1, so Color.Lerp's clamp never cuts it.
         public static Tweener DOColor(this Material target, Color endValue, float duration)
         {
-            return DOTweenRunner.Add(new Tweener(target, duration, () =>
-            {
-                Color a = target.color;
-                return e => target.color = e >= 1f ? endValue : new Color(a.r + (endValue.r - a.r) * e,
-                    a.g + (endValue.g - a.g) * e, a.b + (endValue.b - a.b) * e, a.a + (endValue.a - a.a) * e);
-            }));
+            return To(target, duration, () => target.color, v => target.color = v, endValue, Color.Lerp);
         }
 
         public static Tweener DOIntensity(this Light target, float endValue, float duration)
         {
-            return To(target, duration, () => target.intensity, v => target.intensity = v, endValue);
+            return To(target, duration, () => target.intensity, v => target.intensity = v, endValue, Mathf.LerpUnclamped);
         }
 
         private static float Turn(float from, float to)
@@ -73,21 +69,13 @@ namespace DG.Tweening
             return d > 180f ? d - 360f : d;
         }
 
-        private static Tweener To(UnityEngine.Object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end)
+        // The start value is read when the tween begins; the last step sets end exactly.
+        private static Tweener To<T>(UnityEngine.Object target, float duration, Func<T> get, Action<T> set, T end, Func<T, T, float, T> lerp)
         {
             return DOTweenRunner.Add(new Tweener(target, duration, () =>
             {
-                Vector3 a = get();
-                return e => set(e >= 1f ? end : a + (end - a) * e);
-            }));
-        }
-
-        private static Tweener To(UnityEngine.Object target, float duration, Func<float> get, Action<float> set, float end)
-        {
-            return DOTweenRunner.Add(new Tweener(target, duration, () =>
-            {
-                float a = get();
-                return e => set(e >= 1f ? end : a + (end - a) * e);
+                T a = get();
+                return e => set(e >= 1f ? end : lerp(a, end, e));
             }));
         }
     }

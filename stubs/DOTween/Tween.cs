@@ -13,11 +13,6 @@ namespace DG.Tweening
         internal bool Killed;
         internal bool Nested;
 
-        public void Kill()
-        {
-            Killed = true;
-        }
-
         // Advances by dt seconds; returns the time left over once finished, or -1 while running.
         internal abstract double Advance(double dt);
     }
@@ -132,22 +127,19 @@ namespace DG.Tweening
             return tween;
         }
 
-        internal static int Kill(UnityEngine.Object target)
+        internal static void Kill(UnityEngine.Object target)
         {
-            int count = 0;
             if (_instance == null)
             {
-                return 0;
+                return;
             }
             foreach (Tween tween in _instance._tweens)
             {
-                if (!tween.Killed && !tween.Nested && ReferenceEquals(tween.Target, target))
+                if (!tween.Nested && ReferenceEquals(tween.Target, target))
                 {
                     tween.Killed = true;
-                    count++;
                 }
             }
-            return count;
         }
 
         private void Update()

@@ -77,9 +77,7 @@ public abstract class UITweener : MonoBehaviour
         {
             // A Once tween shows its end value and switches itself off.
             tweenFactor = Mathf.Clamp01(tweenFactor);
-            Sample(animationCurve.Evaluate(tweenFactor));
             enabled = false;
-            return;
         }
         Sample(animationCurve.Evaluate(tweenFactor));
     }
@@ -106,9 +104,10 @@ public class TweenAlpha : UITweener
         Renderer renderer = GetComponent<Renderer>();
         if (renderer != null)
         {
-            Color c = renderer.material.color;
+            Material material = renderer.material;
+            Color c = material.color;
             c.a = a;
-            renderer.material.color = c;
+            material.color = c;
         }
     }
 }

@@ -199,8 +199,12 @@ namespace UnityEngine
                     }
                 }
                 Broadcast(1);
-                foreach (Coroutine c in _coroutines.ToArray())
+                // Count-bound passes: coroutines and invokes added during a pass wait for the next;
+                // nothing leaves these lists before the frame's end.
+                int count = _coroutines.Count;
+                for (int i = 0; i < count; i++)
                 {
+                    Coroutine c = _coroutines[i];
                     if (!c._done && !c._endOfFrame && c._frame < Time.frameCount && (c._waitFor == null || c._waitFor._done)
                         && Time._time >= c._until - Epsilon)
                     {
@@ -212,8 +216,10 @@ namespace UnityEngine
                 Camera.Render();
                 Broadcast(3);
                 Physics.CheckTriggers();
-                foreach (Coroutine c in _coroutines.ToArray())
+                count = _coroutines.Count;
+                for (int i = 0; i < count; i++)
                 {
+                    Coroutine c = _coroutines[i];
                     if (!c._done && c._endOfFrame)
                     {
                         c._endOfFrame = false;
@@ -274,8 +280,10 @@ namespace UnityEngine
 
         private static void RunInvokes()
         {
-            foreach (Invocation inv in _invokes.ToArray())
+            int count = _invokes.Count;
+            for (int i = 0; i < count; i++)
             {
+                Invocation inv = _invokes[i];
                 if (inv.Cancelled || Time._time < inv.Due - Epsilon)
                 {
                     continue;
@@ -440,15 +448,18 @@ namespace UnityEngine
             return m != null;
         }
 
-        internal static void SendToObject(GameObject go, string name, object value)
+        // True when some behaviour of go has the method.
+        internal static bool SendToObject(GameObject go, string name, object value)
         {
+            bool received = false;
             foreach (Component c in go._components.ToArray())
             {
                 if (c is MonoBehaviour mb && !mb._destroyed)
                 {
-                    Send(mb, name, value);
+                    received |= Send(mb, name, value);
                 }
             }
+            return received;
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine, string name)
@@ -595,8 +606,7 @@ namespace UnityEngine
                         c._destroyed = true;
                     }
                 }
-                go._transform._parent?._children.Remove(go._transform);
-                go._transform._parent = null;
+                go._transform.Link(null);
             }
             else if (obj is Component c && !(c is Transform))
             {
@@ -689,8 +699,7 @@ namespace UnityEngine
             Transform t = copy._transform;
             if (parent != null)
             {
-                t._parent = parent;
-                parent._children.Add(t);
+                t.Link(parent);
             }
             else
             {
@@ -716,9 +725,10 @@ namespace UnityEngine
             copy._transform.localScale = source._transform.localScale;
             foreach (Component c in source._components)
             {
-                Component n = c is Transform ? copy._transform : (Component)Activator.CreateInstance(c.GetType(), true);
-                if (n != copy._transform)
+                Component n = copy._transform;
+                if (!(c is Transform))
                 {
+                    n = (Component)Activator.CreateInstance(c.GetType(), true);
                     copy.Attach(n);
                 }
                 if (c is Behaviour b)
@@ -731,9 +741,7 @@ namespace UnityEngine
             map[source] = copy;
             foreach (Transform child in source._transform._children)
             {
-                Transform ct = CopyTree(child._gameObject, map, components)._transform;
-                ct._parent = copy._transform;
-                copy._transform._children.Add(ct);
+                CopyTree(child._gameObject, map, components)._transform.Link(copy._transform);
             }
             return copy;
         }

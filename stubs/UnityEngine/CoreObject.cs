@@ -257,17 +257,7 @@ namespace UnityEngine
         // Calls the method on every MonoBehaviour of this active object that has it.
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            bool received = false;
-            if (activeInHierarchy)
-            {
-                foreach (Component c in _components.ToArray())
-                {
-                    if (c is MonoBehaviour mb && !mb._destroyed)
-                    {
-                        received |= EngineLoop.Send(mb, methodName, value);
-                    }
-                }
-            }
+            bool received = activeInHierarchy && EngineLoop.SendToObject(this, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -295,25 +285,9 @@ namespace UnityEngine
             get { return _gameObject._transform; }
         }
 
-        public string tag
-        {
-            get { return _gameObject.tag; }
-            set { _gameObject.tag = value; }
-        }
-
-        public bool CompareTag(string value)
-        {
-            return _gameObject.tag == value;
-        }
-
         public T GetComponent<T>()
         {
             return _gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return _gameObject.GetComponent(type);
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)

@@ -63,8 +63,12 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (Collider c in EngineLoop.Colliders)
             {
-                Bounds b = c.InWorld ? c.bounds : default(Bounds);
-                float t = c.InWorld && !b.Contains(start) ? Enter(start, end, b.min, b.max) : -1f;
+                if (!c.InWorld)
+                {
+                    continue;
+                }
+                Bounds b = c.bounds;
+                float t = b.Contains(start) ? -1f : Enter(start, end, b.min, b.max);
                 if (t >= 0f && t < best)
                 {
                     best = t;
@@ -117,7 +121,7 @@ namespace UnityEngine
             List<(Collider, Collider)> began = new List<(Collider, Collider)>();
             if (live.Exists(c => c.isTrigger))
             {
-                Bounds[] boxes = live.ConvertAll(c => c.bounds).ToArray();
+                List<Bounds> boxes = live.ConvertAll(c => c.bounds);
                 for (int i = 0; i < live.Count; i++)
                 {
                     for (int j = i + 1; j < live.Count; j++)

@@ -123,9 +123,7 @@ namespace UnityEngine
             Vector3 pos = position;
             Quaternion rot = rotation;
             Vector3 scale = lossyScale;
-            _parent?._children.Remove(this);
-            _parent = p;
-            p?._children.Add(this);
+            Link(p);
             if (worldPositionStays)
             {
                 position = pos;
@@ -134,6 +132,14 @@ namespace UnityEngine
                 _localScale = new Vector3(Divide(scale.x, ps.x), Divide(scale.y, ps.y), Divide(scale.z, ps.z));
             }
             EngineLoop.SyncTree(_gameObject);
+        }
+
+        // Moves this under p (or to the root), keeping its local values; no messages.
+        internal void Link(Transform p)
+        {
+            _parent?._children.Remove(this);
+            _parent = p;
+            p?._children.Add(this);
         }
 
         // A direct child by name, active or not.

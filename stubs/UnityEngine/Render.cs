@@ -3,40 +3,30 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // Every shader name exists here; a shader only gives its name to the materials made with it.
     public class Shader : Object
     {
-        private static readonly Dictionary<string, Shader> _shaders = new Dictionary<string, Shader>();
-
-        // Every shader name exists here; the same name gives the same shader.
         public static Shader Find(string name)
         {
-            Shader shader;
-            if (!_shaders.TryGetValue(name, out shader) || shader == null)
-            {
-                shader = new Shader();
-                shader.name = name;
-                _shaders[name] = shader;
-            }
+            Shader shader = new Shader();
+            shader.name = name;
             return shader;
         }
     }
 
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
         public int renderQueue = 2000;
         internal Renderer _owner;
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader.name;
         }
 
         public Material(Material source)
         {
-            shader = source.shader;
             color = source.color;
             renderQueue = source.renderQueue;
             name = source.name;
@@ -60,23 +50,16 @@ namespace UnityEngine
             set { _materials = (Material[])value.Clone(); }
         }
 
-        public Material sharedMaterial
-        {
-            get { return _materials.Length > 0 ? _materials[0] : null; }
-            set { SetFirst(value); }
-        }
-
+        // _materials is never handed out (the getters return copies), so it is changed in place.
         public Material[] materials
         {
             get
             {
-                Material[] own = (Material[])_materials.Clone();
-                for (int i = 0; i < own.Length; i++)
+                for (int i = 0; i < _materials.Length; i++)
                 {
-                    own[i] = Own(own[i]);
+                    _materials[i] = Own(_materials[i]);
                 }
-                _materials = own;
-                return (Material[])own.Clone();
+                return sharedMaterials;
             }
             set { sharedMaterials = value; }
         }
@@ -89,11 +72,17 @@ namespace UnityEngine
                 {
                     return null;
                 }
-                Material own = Own(_materials[0]);
-                SetFirst(own);
-                return own;
+                _materials[0] = Own(_materials[0]);
+                return _materials[0];
             }
-            set { SetFirst(value); }
+            set
+            {
+                if (_materials.Length == 0)
+                {
+                    _materials = new Material[1];
+                }
+                _materials[0] = value;
+            }
         }
 
         private Material Own(Material m)
@@ -106,13 +95,6 @@ namespace UnityEngine
             copy.name = m.name + " (Instance)";
             copy._owner = this;
             return copy;
-        }
-
-        private void SetFirst(Material m)
-        {
-            Material[] list = _materials.Length > 0 ? (Material[])_materials.Clone() : new Material[1];
-            list[0] = m;
-            _materials = list;
         }
     }
 
@@ -170,7 +152,7 @@ namespace UnityEngine
             }
             foreach (Renderer renderer in Object.FindObjectsOfType<Renderer>())
             {
-                bool visible = renderer.enabled && cameras.Exists(c => c.Sees(renderer.transform.position));
+                bool visible = renderer.enabled && Seen(cameras, renderer.transform.position);
                 if (visible != renderer._visible)
                 {
                     renderer._visible = visible;
@@ -179,10 +161,18 @@ namespace UnityEngine
             }
         }
 
-        private bool Sees(Vector3 position)
+        // Whether the position falls on the screen of one of the cameras, in front of it.
+        private static bool Seen(List<Camera> cameras, Vector3 position)
         {
-            Vector3 p = WorldToScreenPoint(position);
-            return p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height;
+            foreach (Camera camera in cameras)
+            {
+                Vector3 p = camera.WorldToScreenPoint(position);
+                if (p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         // Pixels from the bottom-left of the screen; z is the distance in front of the camera.
@@ -207,7 +197,8 @@ namespace UnityEngine
         public float intensity = 1f;
     }
 
-    // No state machine runs here: a set trigger stays set until ResetTrigger.
+    // No state machine runs here and nothing reads the triggers back, so setting one changes nothing.
+    // No animation is played: the animator remembers which triggers are set.
     public class Animator : Behaviour
     {
         [System.NonSerialized]
@@ -282,37 +273,24 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        ARGB4444 = 2,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
+        RGB24
     }
 
     public class Texture : Object
     {
-        public int width;
-        public int height;
     }
 
-    // Pixels are kept in memory; nothing is uploaded or drawn.
+    // Nothing is drawn or read back from a texture, so its pixels are not kept.
     public class Texture2D : Texture
     {
-        private readonly Color[] _pixels;
-
-        public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGBA32, bool mipChain = true)
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
-            this.width = width;
-            this.height = height;
-            _pixels = new Color[width * height];
         }
 
         public void SetPixel(int x, int y, Color color)
         {
-            _pixels[y * width + x] = color;
         }
 
-        // There is no rendered screen to read from, so the pixels stay as they are.
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
         {
         }

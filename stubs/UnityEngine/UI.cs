@@ -4,13 +4,11 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-        public Color color = Color.white;
 
         // Sprites carry no pixel size here, so the element keeps its size.
         public void SetNativeSize()

@@ -96,7 +96,6 @@ namespace UnityEngine
             extents = size * 0.5f;
         }
 
-        public Vector3 size { get { return extents * 2f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
 
@@ -115,7 +114,6 @@ namespace UnityEngine
             Vector3 ohi = o.max;
             return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
         }
-
     }
 
     // One generator for the whole game; InitState reseeds it.
@@ -169,11 +167,11 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        private readonly Keyframe[] _keys;
 
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
+            _keys = keys;
         }
 
         public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
@@ -183,18 +181,14 @@ namespace UnityEngine
 
         public float Evaluate(float time)
         {
-            if (keys.Length == 0)
+            if (time <= _keys[0].time)
             {
-                return 0f;
+                return _keys[0].value;
             }
-            if (time <= keys[0].time)
+            for (int i = 1; i < _keys.Length; i++)
             {
-                return keys[0].value;
-            }
-            for (int i = 1; i < keys.Length; i++)
-            {
-                Keyframe k0 = keys[i - 1];
-                Keyframe k1 = keys[i];
+                Keyframe k0 = _keys[i - 1];
+                Keyframe k1 = _keys[i];
                 if (time <= k1.time)
                 {
                     float dt = k1.time - k0.time;
@@ -205,7 +199,7 @@ namespace UnityEngine
                         + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * dt * k1.inTangent;
                 }
             }
-            return keys[keys.Length - 1].value;
+            return _keys[_keys.Length - 1].value;
         }
     }
 }
