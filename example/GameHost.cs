@@ -18,10 +18,10 @@ public class GameHost
         _output = output;
         EngineLoop.Reset(saveDir);
         EngineLoop.Output = output;
-        // The managers' object; its SceneNavigator keeps it across scene loads.
-        EngineLoop.Build(() => new GameObject("Managers", typeof(SceneNavigator), typeof(FadeTransition), typeof(AdManager),
-            typeof(CommonNativeManager), typeof(RankingManager), typeof(ShareManager), typeof(CustomVibrateManager),
-            typeof(BGMManager), typeof(MopubController)));
+        // The managers' object; its SceneNavigator keeps it across scene loads. The tune is a blank clip.
+        EngineLoop.Build(() => SceneKit.Add<BGMManager>(new GameObject("Managers", typeof(SceneNavigator), typeof(FadeTransition),
+            typeof(AdManager), typeof(CommonNativeManager), typeof(RankingManager), typeof(ShareManager),
+            typeof(CustomVibrateManager), typeof(BGMManager), typeof(MopubController)), "_bgm", new AudioClip { name = "BGM" }));
         EngineLoop.RegisterScene("Game", GameScene.Build);
         EngineLoop.RegisterScene("Collection", CollectionScene.Build);
         EngineLoop.RegisterScene("Gacha", GachaScene.Build);
@@ -54,6 +54,22 @@ public class GameHost
                     goto default;
                 }
                 Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : "");
+                break;
+            case "pick":
+            case "type":
+                if (words.Length < 3)
+                {
+                    goto default;
+                }
+                string text = string.Join(" ", words, 2, words.Length - 2);
+                if (words[0] == "pick")
+                {
+                    Pick(words[1], text);
+                }
+                else
+                {
+                    Type(words[1], text);
+                }
                 break;
             case "pause":
             case "resume":
@@ -103,6 +119,36 @@ public class GameHost
         return true;
     }
 
+    /// <summary>A tap on an item of the active popup list of that name (it sets the list's value), then a frame.</summary>
+    public bool Pick(string name, string item)
+    {
+        GameObject go = GameObject.Find(name);
+        UIPopupList popup = go != null ? go.GetComponent<UIPopupList>() : null;
+        if (popup == null || !popup.items.Contains(item))
+        {
+            _output.WriteLine("no " + (popup == null ? name : item));
+            return false;
+        }
+        popup.value = item;
+        EngineLoop.Step();
+        return true;
+    }
+
+    /// <summary>Text typed into the active label of that name, as an NGUI input field on it sets it, then a frame.</summary>
+    public bool Type(string name, string text)
+    {
+        GameObject go = GameObject.Find(name);
+        UILabel label = go != null ? go.GetComponent<UILabel>() : null;
+        if (label == null)
+        {
+            _output.WriteLine("no " + name);
+            return false;
+        }
+        label.text = text;
+        EngineLoop.Step();
+        return true;
+    }
+
     /// <summary>A message from the native side, as UnitySendMessage delivers it (a string argument).</summary>
     public bool Send(string objectName, string method, string argument = "")
     {
@@ -117,7 +163,7 @@ public class GameHost
         return true;
     }
 
-    /// <summary>What the player sees: the scene, labels, dialogs, buttons, the platforms, score and stage.</summary>
+    /// <summary>What the player sees and hears: the scene, labels, popups, dialogs, buttons, the platforms, music, score and stage.</summary>
     public string Show()
     {
         StringBuilder text = new StringBuilder();
@@ -127,6 +173,13 @@ public class GameHost
             if (label.gameObject.activeInHierarchy)
             {
                 text.AppendLine("label " + label.name + ": " + label.text.Replace("\n", " "));
+            }
+        }
+        foreach (UIPopupList popup in Object.FindObjectsOfType<UIPopupList>())
+        {
+            if (popup.gameObject.activeInHierarchy)
+            {
+                text.AppendLine("popup " + popup.name + ": " + popup.value + " (" + string.Join(" ", popup.items) + ")");
             }
         }
         List<string> dialogs = new List<string>();
@@ -166,6 +219,8 @@ public class GameHost
             }
         }
         GameManager manager = Object.FindObjectOfType<GameManager>();
+        AudioSource music = GameObject.Find("Managers").GetComponent<AudioSource>();
+        text.AppendLine("music " + (music.isPlaying ? "playing" : SceneKit.Get<bool>(music, "_playing") ? "paused" : "stopped") + (music.mute ? " muted" : ""));
         text.AppendLine("score " + (manager != null ? manager.GetScore() : UserData.CurrentScore) + " stage " + UserData.CurrentStage);
         return text.ToString();
     }

@@ -18,6 +18,7 @@ public class MenuTests : IDisposable
     public void Dispose()
     {
         CultureInfo.CurrentUICulture = _culture;
+        Localization.language = "English";
     }
 
     private static void Culture(string name)
@@ -160,15 +161,15 @@ public class MenuTests : IDisposable
         Assert.EndsWith("CommonPlugin.updateAdByScene(10000)", play.Reports.Last());
     }
 
-    // G9: the pause button or the app going to the background; resume; back to the title.
+    // G9: the music plays from the start; the pause button or the app going to the background;
+    // resume; back to the title; a game's end, then the reloaded Game plays the music again.
     [Fact]
     public void PauseStopsTimeAndMusicAndResumeOrBackToTitleUndoesIt()
     {
         using (Play play = new Play())
         {
             AudioSource music = GameObject.Find("Managers").GetComponent<AudioSource>();
-            music.clip = new AudioClip();
-            music.Play();
+            Assert.True(music.isPlaying);
             Assert.True(play.Host.Click("PauseButton"));
             AssertPaused(play, music);
             Assert.True(play.Host.Click("ResumeButton"));
@@ -186,6 +187,16 @@ public class MenuTests : IDisposable
             Assert.True(play.Host.Click("BackTitleButton"));
             Assert.True(play.Reported("CommonPlugin.updateAdByScene(3)", from) > 0);
             Assert.Equal(1f, Time.timeScale);
+            Assert.True(music.isPlaying);
+
+            play.Host.Wait(2f);
+            EndDialog(play);
+            GameController ended = play.Game;
+            Assert.True(play.Host.Click("TapToRetryButton"));
+            play.Host.Wait(2f);
+            Assert.True(ended == null);
+            Assert.True(music.isPlaying);
+            Assert.Equal(1f, music.volume);
         }
     }
 
@@ -395,6 +406,18 @@ public class MenuTests : IDisposable
         }
     }
 
+    // G17: the title's language popup lists Localization's languages and a pick sets the app's language.
+    [Fact]
+    public void LanguagePopupListsTheKnownLanguagesAndAPickSetsTheLanguage()
+    {
+        using (Play play = new Play())
+        {
+            Assert.Contains("popup LanguagePopup: English (English Japanese)", play.Host.Show());
+            Assert.True(play.Host.Pick("LanguagePopup", "Japanese"));
+            Assert.Equal("Japanese", Localization.language);
+        }
+    }
+
     // G20: leaves, fish, water drops, the tap hand's frames, the water's render queue, the sun's
     // halo and the splash that turns itself off.
     [Fact]
@@ -471,7 +494,7 @@ public class MenuTests : IDisposable
             Assert.False(Active("HelpPanel"));
 
             GameController before = play.Game;
-            GameObject.Find("CheatStageLabel").GetComponent<UILabel>().text = "500";
+            Assert.True(play.Host.Type("CheatStageLabel", "500"));
             Assert.True(play.Host.Click("CheatButton"));
             Assert.Equal(300, UserData.CurrentStage);
             Assert.True(before == null);

@@ -9,7 +9,7 @@ using Xunit;
 using static SceneKit;
 using Random = UnityEngine.Random;
 
-// The first commit's classes that the game's own scenes do not place (G17, G18, G19, G21), built
+// The first commit's classes that the game's own scenes do not place (G18, G19, G21), built
 // the way a scene holding them would be.
 public class TemplateTests : IDisposable
 {
@@ -28,28 +28,8 @@ public class TemplateTests : IDisposable
     {
         CacheData.Entity = new CacheData();
         UnityProjectSetting.Entity = new UnityProjectSetting();
-        Localization.language = "English";
         EngineLoop.Output = Console.Out;
         Directory.Delete(_dir, true);
-    }
-
-    // G17: the popup lists Localization's languages and a choice sets the app's language.
-    [Fact]
-    public void LanguagePopupListsTheKnownLanguagesAndAChoiceSetsTheLanguage()
-    {
-        UIPopupList popup = null;
-        EngineLoop.Build(() =>
-        {
-            popup = Obj("LanguagePopup").AddComponent<UIPopupList>();
-            popup.items.Add("Set in the scene");
-            popup.gameObject.AddComponent<LanguageSelection>();
-        });
-        EngineLoop.Step();
-
-        Assert.Equal(Localization.knownLanguages, popup.items);
-        Assert.Equal("English", popup.value);
-        popup.value = "Japanese";
-        Assert.Equal("Japanese", Localization.language);
     }
 
     // G18: the four screen-fit components on a 640x960 and a 640x1136 screen (the basis is 640x1136,

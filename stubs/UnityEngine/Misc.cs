@@ -90,10 +90,11 @@ namespace UnityEngine
     {
     }
 
-    // No sound is made: the source only keeps its clip, volume, mute and whether it plays.
+    // No sound is made: the source only keeps its clip, volume, mute, loop and whether it plays.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        public bool loop;
         public float volume = 1f;
         public bool mute;
         [NonSerialized]
