@@ -31,25 +31,6 @@ public static class CollectionScene
         item.iconSelect = Sprite(name + "SelectIcon", slot, new Vector3(50, 50, 0), "skin_select", false);
         item.iconNew = Sprite(name + "NewIcon", slot, new Vector3(-50, 50, 0), "skin_new", false);
         item._top = Sprite(name + "Cover", slot, "skin_lock");
-        item._top.AddComponent<BoxCollider>();
-        item._top.AddComponent<Cover>();
         return item;
-    }
-
-    /// <summary>
-    /// A locked slot's cover lies over its button, and NGUI gives a touch to the topmost collider:
-    /// while the cover shows, the button under it cannot be pressed.
-    /// </summary>
-    private class Cover : MonoBehaviour
-    {
-        private void OnEnable()
-        {
-            transform.parent.GetComponent<UIButton>().isEnabled = false;
-        }
-
-        private void OnDisable()
-        {
-            transform.parent.GetComponent<UIButton>().isEnabled = true;
-        }
     }
 }

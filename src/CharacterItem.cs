@@ -63,6 +63,11 @@ public class CharacterItem : ButtonAssistant
     protected override void OnClick()
     {
         base.OnClick();
+        // A locked slot keeps its character locked and unselected.
+        if (!_unlocked)
+        {
+            return;
+        }
 
         // Deselect the others first so only this item shows as selected.
         SingletonMonoBehaviour<CollectionController>.Instance.DeselectAll();

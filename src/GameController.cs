@@ -572,6 +572,7 @@ public class GameController : SingletonMonoBehaviour<GameController>
                 {
                     if (!SingletonMonoBehaviour<GameManager>.Instance.IsPlayingGame)
                     {
+                        Status = GameStatus.Playing;
                         SingletonMonoBehaviour<GameManager>.Instance.Begin();
                         _titleUI.SetActive(false);
                     }

@@ -26,7 +26,7 @@ public class HitEffect : MonoBehaviour
     {
         transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         Destroy(gameObject.GetComponent<TweenAlpha>());
-        _sprite.alpha = 255;
+        _sprite.alpha = 1;
     }
 
     private void Unactive()

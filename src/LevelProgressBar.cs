@@ -20,8 +20,9 @@ public class LevelProgressBar : MonoBehaviour {
 
 	public void UpdateValue( bool lastOne = false){
 		if (!lastOne){
-			// Dividing by 100 maps the step to the bar's 0..1 range, so 5 becomes 0.05.
-			_z = _bar.value + _step/ 100;
+			// Dividing by 100 maps the step to the bar's 0..1 range, so 5 becomes 0.05. The step is
+			// added to the last target, which the shown value may not have reached yet.
+			_z = Mathf.Max(_z, _bar.value) + _step/ 100;
 		} else{
 			_z = 1;
 		}	

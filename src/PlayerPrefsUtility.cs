@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 
@@ -32,9 +33,8 @@ public static class PlayerPrefsUtility
     /// <summary>高精度型数値のセーブを行うメソッド</summary>
     public static void Save(string key, decimal value)
     {
-        // Stored as text, and Load uses decimal.Parse, so both sides use the current culture's
-        // number format.
-        UnityEngine.PlayerPrefs.SetString(key, value.ToString());
+        // Stored as text in the invariant culture's number format, which Load reads back.
+        UnityEngine.PlayerPrefs.SetString(key, value.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>日時型のセーブを行うメソッド</summary>
@@ -116,7 +116,7 @@ public static class PlayerPrefsUtility
         }
 
         // Throws FormatException if the stored text does not parse as a decimal.
-        return decimal.Parse(UnityEngine.PlayerPrefs.GetString(key));
+        return decimal.Parse(UnityEngine.PlayerPrefs.GetString(key), CultureInfo.InvariantCulture);
     }
 
     /// <summary>日時型のロードを行うメソッド</summary>

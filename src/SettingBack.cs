@@ -11,6 +11,8 @@ public class SettingBack : MonoBehaviour
 
     public void Show()
     {
+        // A hide still running would pull against the growth, so neither would ever end.
+        CancelInvoke("Distend");
         Extend();
     }
 
@@ -38,6 +40,7 @@ public class SettingBack : MonoBehaviour
 
     public void Hide()
     {
+        CancelInvoke("Extend");
         Distend();
     }
 

@@ -51,13 +51,12 @@ public class WaterDrop : MonoBehaviour
     void UpdatePosition()
     {
         int a = Random.Range(0, transform.childCount);
-        // Integer Random.Range(-2, 2) gives only -2 to 1, so the offset is whole units and skewed
-        // negative.
+        // The offset is any distance from -2 to 2 units on x and z.
         _transform.GetChild(random).position = new Vector3
         (
-            _transform.GetChild(a).position.x + Random.Range(-2, 2),
+            _transform.GetChild(a).position.x + Random.Range(-2f, 2f),
             _transform.GetChild(a).position.y,
-            _transform.GetChild(a).position.z + Random.Range(-2, 2)
+            _transform.GetChild(a).position.z + Random.Range(-2f, 2f)
             );
         _particle.Play();
         Invoke("UpdatePosition", 5);

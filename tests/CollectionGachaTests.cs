@@ -120,7 +120,7 @@ public class CollectionGachaTests
         }
     }
 
-    // Items: locked (cover, no model, cannot be pressed), new (new icon) or seen; character 1 is
+    // Items: locked (cover, no model, a press selects nothing), new (new icon) or seen; character 1 is
     // always open. The title's skin icon shows only for a new character among 2..24.
     [Theory]
     [InlineData(1, 0, true, false, false)]
@@ -139,7 +139,7 @@ public class CollectionGachaTests
             Assert.Equal(open, Active(item + "Model"));
             Assert.Equal(isNew, Active(item + "NewIcon"));
 
-            Assert.Equal(open, play.Host.Click(item + "Button"));
+            Assert.True(play.Host.Click(item + "Button"));
             Assert.Equal(open ? id : 2, UserData.SelectedCharacter);
             Assert.Equal(open ? 2 : status, UserData.GetCharacterStatus(id));
             Assert.Equal(open, Active(item + "SelectIcon"));

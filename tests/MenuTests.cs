@@ -215,7 +215,9 @@ public class MenuTests : IDisposable
         {
             string shot = play.SaveDir + "/Screenshot.png";
             Dictionary<ShareLocation, string> texts = UnityProjectSetting.Entity.ShareFormatDict;
+            // Each share goes out after its own capture is written, at the end of the frame.
             Assert.True(play.Host.Click("TweetButton"));
+            play.Host.Wait(0.05f);
             Assert.Equal("CaptureScreenshot /Screenshot.png", play.Reports[play.Reports.Count - 2]);
             Assert.EndsWith(Shared(texts[ShareLocation.Title], shot), play.Reports.Last());
 
@@ -224,6 +226,8 @@ public class MenuTests : IDisposable
             CacheData.Entity.StageNo = 2;
             EndDialog(play);
             Assert.True(play.Host.Click("EndTweetButton"));
+            play.Host.Wait(0.05f);
+            Assert.Equal("CaptureScreenshot /Screenshot.png", play.Reports[play.Reports.Count - 2]);
             Assert.EndsWith(Shared(string.Format(texts[ShareLocation.Miss], 2), shot), play.Reports.Last());
         }
     }

@@ -69,6 +69,7 @@ namespace UnityEngine
             _coroutines.Clear();
             _invokes.Clear();
             _destroys.Clear();
+            ScreenCapture.Pending.Clear();
             _scenes.Clear();
             Resources._assets.Clear();
             Physics.ResetContacts();
@@ -216,6 +217,7 @@ namespace UnityEngine
                 Camera.Render();
                 Broadcast(3);
                 Physics.CheckTriggers();
+                ScreenCapture.WritePending();
                 count = _coroutines.Count;
                 for (int i = 0; i < count; i++)
                 {

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): editor attributes, SystemLanguage, touches, RectTransform, audio and the phone's native calls.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -135,11 +137,26 @@ namespace UnityEngine
         }
     }
 
+    // As on the phone, the capture is written at the end of the frame, to the file's name under the
+    // persistent data folder: a blank 1x1 PNG, reported as it is written.
     public static class ScreenCapture
     {
+        private static readonly byte[] Blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
+        internal static readonly List<string> Pending = new List<string>();
+
         public static void CaptureScreenshot(string filename)
         {
-            EngineLoop.Report("CaptureScreenshot " + filename);
+            Pending.Add(filename);
+        }
+
+        internal static void WritePending()
+        {
+            foreach (string filename in Pending)
+            {
+                File.WriteAllBytes(Application.persistentDataPath + filename, Blank);
+                EngineLoop.Report("CaptureScreenshot " + filename);
+            }
+            Pending.Clear();
         }
     }
 
