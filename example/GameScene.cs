@@ -200,7 +200,7 @@ public static class GameScene
         return go;
     }
 
-    /// <summary>The scene's small things (G20): fish, leaves, water drops, the sun's halo, the sky
+    /// <summary>The scene's small things: fish, leaves, water drops, the sun's halo, the sky
     /// camera without fog and a cloud that hides itself out of view.</summary>
     private static void Details(Transform rig)
     {

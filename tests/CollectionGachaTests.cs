@@ -7,7 +7,7 @@ using Xunit;
 using static Play;
 using Random = UnityEngine.Random;
 
-// The Collection and Gacha scenes (G12, G13) through the host, from the title of a fresh app.
+// The Collection and Gacha scenes through the host, from the title of a fresh app.
 public class CollectionGachaTests
 {
     // From the press of the draw button to the character shown (handle, machine, balls, split).
@@ -45,7 +45,7 @@ public class CollectionGachaTests
         Assert.True(play.Host.Click("ResultButton"));
     }
 
-    // G12: the skin button (new icon for the unseen character 3) opens Collection; a press on 3
+    // The skin button (new icon for the unseen character 3) opens Collection; a press on 3
     // selects it, saves it and marks it seen; back returns to Game, which then plays character 3.
     [Fact]
     public void CollectionSelectsACharacterThatGameThenPlays()
@@ -72,7 +72,7 @@ public class CollectionGachaTests
         }
     }
 
-    // G13: the gacha button (icon with 250 coins) opens Gacha; a draw spends 100 (the label counts
+    // The gacha button (icon with 250 coins) opens Gacha; a draw spends 100 (the label counts
     // down), plays the machine and shows a character 2..8, now unlocked; the result is ignored
     // until the show ends, then dismissed; the next draw leaves 50 and hides the button.
     [Fact]

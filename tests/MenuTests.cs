@@ -9,7 +9,7 @@ using Xunit;
 using static Play;
 using static SceneKit;
 
-// The Game scene's menus and services (G7-G11, G14-G17, G20), played through the host on a fresh
+// The Game scene's menus and services, played through the host on a fresh
 // save folder.
 public class MenuTests : IDisposable
 {
@@ -35,7 +35,7 @@ public class MenuTests : IDisposable
         Assert.True(Active("EndDialog"));
     }
 
-    // G7: claimable gift shakes; claim → confirm → video → next character shown, equipped; then the
+    // Claimable gift shakes; claim → confirm → video → next character shown, equipped; then the
     // timer counts down and the gift opens the info dialog.
     [Fact]
     public void DailyRewardVideoUnlocksTheNextCharacterThenTheGiftCountsDown()
@@ -85,7 +85,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G7: the last daily character hides the gift for good; closing the reward shows the skin's badge.
+    // The last daily character hides the gift for good; closing the reward shows the skin's badge.
     [Fact]
     public void TheLastDailyCharacterHidesTheGift()
     {
@@ -108,7 +108,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G8: the gear opens and closes the panel; sound (saved, music muted), vibration, rate, ranking.
+    // The gear opens and closes the panel; sound (saved, music muted), vibration, rate, ranking.
     [Fact]
     public void SettingsPanelSwitchesSoundAndVibrationAndOpensStoreAndRanking()
     {
@@ -161,7 +161,7 @@ public class MenuTests : IDisposable
         Assert.EndsWith("CommonPlugin.updateAdByScene(10000)", play.Reports.Last());
     }
 
-    // G9: the music plays from the start; the pause button or the app going to the background;
+    // The music plays from the start; the pause button or the app going to the background;
     // resume; back to the title; a game's end, then the reloaded Game plays the music again.
     [Fact]
     public void PauseStopsTimeAndMusicAndResumeOrBackToTitleUndoesIt()
@@ -206,7 +206,7 @@ public class MenuTests : IDisposable
         return "CommonPlugin.launchTwitterWithImage(" + text + "\n" + settings.Tag + "\n" + settings.StoreURL + ", " + path + ")";
     }
 
-    // G10: the title's tweet (Japanese device) and the end dialog's tweet with the stage reached.
+    // The title's tweet (Japanese device) and the end dialog's tweet with the stage reached.
     [Fact]
     public void TweetSharesTheTextTagStoreUrlAndScreenshot()
     {
@@ -232,7 +232,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G11: a new install shows the badge; a press opens the device language's page, saves the time.
+    // A new install shows the badge; a press opens the device language's page, saves the time.
     [Theory]
     [InlineData("ja-JP", "showCommonWebJPN()")]
     [InlineData("en-US", "showCommonWebUSA()")]
@@ -251,7 +251,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G11 rule: the badge comes back once 10 whole days have passed since the last press.
+    // The badge comes back once 10 whole days have passed since the last press.
     [Theory]
     [InlineData(9.9, false)]
     [InlineData(10, true)]
@@ -263,7 +263,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G14: plain loads (skins and back), a fade load (pause, back to title), the scene before, the
+    // Plain loads (skins and back), a fade load (pause, back to title), the scene before, the
     // title hidden on return, the game-start report on scene 0, the ad slot per scene.
     [Fact]
     public void ScenesLoadWithAndWithoutTheFadeAndReportTheirAdSlot()
@@ -305,7 +305,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G15: the install date saved on the first start; a clear and a loss each count and report a play.
+    // The install date saved on the first start; a clear and a loss each count and report a play.
     [Fact]
     public void FirstStartSavesTheInstallDateAndPlaysAndClearsAreReported()
     {
@@ -327,7 +327,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G15 rule: whole days since install, reported once each time the count rises.
+    // Whole days since install, reported once each time the count rises.
     [Theory]
     [InlineData(3, 3, 3)]
     [InlineData(5, 3, 5)]
@@ -362,7 +362,7 @@ public class MenuTests : IDisposable
         return play.Reports.IndexOf("Mopub ShowInterstitial", from) >= 0;
     }
 
-    // G16 rule: retrying shows the splash ad only after stage 3.
+    // Retrying shows the splash ad only after stage 3.
     [Theory]
     [InlineData(3, false)]
     [InlineData(4, true)]
@@ -374,7 +374,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G16: turned off, splash ads stay off until 30 s after being turned back on.
+    // Turned off, splash ads stay off until 30 s after being turned back on.
     [Fact]
     public void SplashAdsComeBackThirtySecondsAfterBeingTurnedOn()
     {
@@ -392,7 +392,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G17: labels keep their Japanese text, or take the English or Chinese one, by the system language.
+    // Labels keep their Japanese text, or take the English or Chinese one, by the system language.
     [Theory]
     [InlineData("ja-JP", "タップしてスタート")]
     [InlineData("en-US", "TAP TO START")]
@@ -410,7 +410,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G17: the title's language popup lists Localization's languages and a pick sets the app's language.
+    // The title's language popup lists Localization's languages and a pick sets the app's language.
     [Fact]
     public void LanguagePopupListsTheKnownLanguagesAndAPickSetsTheLanguage()
     {
@@ -422,7 +422,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G20: leaves, fish, water drops, the tap hand's frames, the water's render queue, the sun's
+    // Leaves, fish, water drops, the tap hand's frames, the water's render queue, the sun's
     // halo and the splash that turns itself off.
     [Fact]
     public void SceneDetailsDoTheirWork()
@@ -484,7 +484,7 @@ public class MenuTests : IDisposable
         }
     }
 
-    // G20: help opens its panel (the help ad slot) and its OK hides it; the cheat button sets the
+    // Help opens its panel (the help ad slot) and its OK hides it; the cheat button sets the
     // stage typed in its label, clamped to 1..300, and reloads the game.
     [Fact]
     public void HelpAndCheatButtonsDoTheirWork()

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// The Game scene played through the host as a person plays it (G1 to G6), then the rules those
-// jobs rest on: where a bridge lands, the streak's score, stage bands, rewards and clear reports.
+// The Game scene played through the host as a person plays it, then the rules those
+// games rest on: where a bridge lands, the streak's score, stage bands, rewards and clear reports.
 public class PlayTests
 {
     private static GameManager Manager
@@ -45,7 +45,7 @@ public class PlayTests
         return new HashSet<int>(Enumerable.Range(1, 24).Where(id => UserData.GetCharacterStatus(id) != 0));
     }
 
-    // G1: a centre landing scores the stage, shows "+1", the perfect label and the first hit effect,
+    // A centre landing scores the stage, shows "+1", the perfect label and the first hit effect,
     // vibrates (when on), walks the player over, fills the bar a step, raises the next platform; the
     // stage's background is on and the camera keeps its distance.
     [Theory]
@@ -83,7 +83,7 @@ public class PlayTests
         }
     }
 
-    // G2: a bridge too short or too long drops the player, who sinks; the continue dialog opens,
+    // A bridge too short or too long drops the player, who sinks; the continue dialog opens,
     // with the new-best label once the saved best was passed.
     [Theory]
     [InlineData(false, 0)]
@@ -103,7 +103,7 @@ public class PlayTests
         }
     }
 
-    // G2: once the video was used in this game, a second miss opens the end dialog instead.
+    // Once the video was used in this game, a second miss opens the end dialog instead.
     [Fact]
     public void MissAfterTheVideoWasUsedEnds()
     {
@@ -118,7 +118,7 @@ public class PlayTests
         }
     }
 
-    // G3: the video button asks for a reward video; "true" puts the player back on the last platform,
+    // The video button asks for a reward video; "true" puts the player back on the last platform,
     // a fresh one, and the next landing scores.
     [Fact]
     public void VideoRevivesOnTheLastPlatform()
@@ -152,7 +152,7 @@ public class PlayTests
         }
     }
 
-    // G3: the ad network's "false" opens the end dialog.
+    // The ad network's "false" opens the end dialog.
     [Fact]
     public void VideoNotWatchedEnds()
     {
@@ -165,7 +165,7 @@ public class PlayTests
         }
     }
 
-    // G3: skip (shown after 0.8 s) or the full countdown drops the carried score and reloads Game.
+    // Skip (shown after 0.8 s) or the full countdown drops the carried score and reloads Game.
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -197,7 +197,7 @@ public class PlayTests
         }
     }
 
-    // G4: tap to retry keeps the best, reports the score and the play count, reloads Game at 0.
+    // Tap to retry keeps the best, reports the score and the play count, reloads Game at 0.
     [Fact]
     public void TapToRetryReportsAndReloads()
     {
@@ -221,7 +221,7 @@ public class PlayTests
         }
     }
 
-    // G5: after the last platform the clear dialog opens, the stage goes up and is reported, and
+    // After the last platform the clear dialog opens, the stage goes up and is reported, and
     // Game reloads on the next stage with the score carried over; stage 1 has no reward to unlock.
     [Fact]
     public void ClearingTheStageCarriesTheScoreToTheNext()
@@ -247,7 +247,7 @@ public class PlayTests
         }
     }
 
-    // G5: clearing stage 5 shows character 13 after the reload; the change button equips it.
+    // Clearing stage 5 shows character 13 after the reload; the change button equips it.
     [Fact]
     public void RewardStageShowsTheNewCharacterToEquip()
     {
@@ -266,7 +266,7 @@ public class PlayTests
         }
     }
 
-    // G6: a seeded stage sets the platform count and background, and unlocks the characters of the
+    // A seeded stage sets the platform count and background, and unlocks the characters of the
     // reward stages already passed (one already seen stays seen).
     [Fact]
     public void StartOnAStageSetsItsRulesAndUnlocksPassedRewards()
@@ -289,7 +289,7 @@ public class PlayTests
 
     // Rule: where the tip stops, in target widths past its centre, along x (first gap) or z (after
     // a centre landing): short of the near edge misses, inside but off the centre scores and ends
-    // the streak, the centre builds it (along x: the G1 test above), past the far edge misses.
+    // the streak, the centre builds it (along x: the centre landing test above), past the far edge misses.
     [Theory]
     [InlineData(false, -0.7f, false, 0, 0)]
     [InlineData(false, 0.3f, true, 1, 0)]
@@ -368,7 +368,7 @@ public class PlayTests
     }
 
     // Rule: clearing a reward stage unlocks its character and shows it; closing keeps the one in use.
-    // (A stage without a reward unlocks nothing: the G5 test above.)
+    // (A stage without a reward unlocks nothing: the clearing test above.)
     [Theory]
     [InlineData(5, 13)]
     [InlineData(30, 17)]

@@ -9,8 +9,7 @@ using Xunit;
 using static SceneKit;
 using Random = UnityEngine.Random;
 
-// The first commit's classes that the game's own scenes do not place (G18, G19, G21), built
-// the way a scene holding them would be.
+// The game's classes that its own scenes do not place, built the way a scene holding them would be.
 public class TemplateTests : IDisposable
 {
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "template-tests-" + Guid.NewGuid().ToString("N"));
@@ -32,7 +31,7 @@ public class TemplateTests : IDisposable
         Directory.Delete(_dir, true);
     }
 
-    // G18: the four screen-fit components on a 640x960 and a 640x1136 screen (the basis is 640x1136,
+    // The four screen-fit components on a 640x960 and a 640x1136 screen (the basis is 640x1136,
     // so only the shorter screen moves and scales the UI).
     [Theory]
     [InlineData(960, 5.0704f, 42f, 1.11f, 0.2f, 0.6f)]
@@ -102,7 +101,7 @@ public class TemplateTests : IDisposable
             "_buttonNumInTable", new Vector2(cols, rows), "_space", new Vector2(100f, 50f));
     }
 
-    // G19: pages built from the settings' stage count, levels above the high score locked, opened on
+    // Pages built from the settings' stage count, levels above the high score locked, opened on
     // the cached stage's page, the arrows shown for it and moving the pages.
     [Fact]
     public void LevelSelectMenuBuildsPagesLocksLevelsAndMovesBetweenPages()
@@ -166,7 +165,7 @@ public class TemplateTests : IDisposable
         Assert.Equal(next, GameObject.Find("NextTable") != null);
     }
 
-    // G19: an open level's button, next level and load end fade out and load Game on the right stage.
+    // An open level's button, next level and load end fade out and load Game on the right stage.
     [Theory]
     [InlineData("00003", 3)]
     [InlineData("NextLevel", 6)]
@@ -195,7 +194,7 @@ public class TemplateTests : IDisposable
         Assert.Equal(stage, CacheData.Entity.StageNo);
     }
 
-    // G19: the result screen's score label, new-record object and stage number label.
+    // The result screen's score label, new-record object and stage number label.
     [Fact]
     public void ResultLabelsShowTheCachedResult()
     {
@@ -221,7 +220,7 @@ public class TemplateTests : IDisposable
         Assert.Equal("Stage 03", stage.text);
     }
 
-    // G19 rules: ResultUISwitcher enables the parts under it for the result (game over without a
+    // ResultUISwitcher enables the parts under it for the result (game over without a
     // clear; all clear at the last stage or in Mini; else clear) and the game type; others are disabled.
     [Theory]
     [InlineData(false, 24, GameType.LevelSelect, 1)]
@@ -258,7 +257,7 @@ public class TemplateTests : IDisposable
         Assert.True(UnityEngine.Object.FindObjectOfType<ResultUISwitcher>().enabled);
     }
 
-    // G19: in mode select GameManager.End keeps a high score per stage, reports it under the stage's
+    // In mode select GameManager.End keeps a high score per stage, reports it under the stage's
     // ranking and marks a new record only above that stage's best.
     [Fact]
     public void ModeSelectEndKeepsAHighScorePerStage()
@@ -283,7 +282,7 @@ public class TemplateTests : IDisposable
         Assert.False(CacheData.Entity.IsNewRecored);
     }
 
-    // G21: each type saved survives a restart of the app; an absent key gives the default.
+    // Each type saved survives a restart of the app; an absent key gives the default.
     [Fact]
     public void PlayerPrefsUtilityRoundTripsEveryType()
     {
@@ -315,7 +314,7 @@ public class TemplateTests : IDisposable
         Assert.Empty(PlayerPrefsUtility.LoadList<int>("absent"));
     }
 
-    // G21: a fractional percent counts its fraction; weights pick keys in proportion, never a zero weight.
+    // A fractional percent counts its fraction; weights pick keys in proportion, never a zero weight.
     [Fact]
     public void ProbabilityCalclatorDrawsAtTheGivenRates()
     {
@@ -340,7 +339,7 @@ public class TemplateTests : IDisposable
         Assert.InRange(picks["x"] / (double)n, 0.247, 0.253);
     }
 
-    // G21: the aim angle in degrees toward a point and the unit direction between two points.
+    // The aim angle in degrees toward a point and the unit direction between two points.
     [Fact]
     public void VectorCalculatorGivesAimAndDirection()
     {
@@ -353,7 +352,7 @@ public class TemplateTests : IDisposable
         Assert.Equal(0f, direction.z, 4);
     }
 
-    // G21: random strings of the length asked, lowercase letters only.
+    // Random strings of the length asked, lowercase letters only.
     [Fact]
     public void StringUtilityMakesRandomLowercaseStrings()
     {
