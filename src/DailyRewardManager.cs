@@ -23,7 +23,7 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
     private bool _shouldUpdateTimer = false;
     private bool _shouldReward = false;
 
-    private int _random = 0;
+    private int _rewardIdx = 0;
 
     public SkinButtonAssistant _skinBtn;
 
@@ -102,7 +102,7 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
         PlayerPrefs.SetString(key_date_time_reward, _rewardedDateTime.ToString());
         // Keeps the pre-increment streak as the model index, e.g. streak 3 shows _model[3] and
         // unlocks character 4.
-        _random = _rewardStreak;
+        _rewardIdx = _rewardStreak;
         _rewardStreak++;
         PlayerPrefs.SetInt(key_reward_streak, _rewardStreak);
         _shouldUpdateTimer = true;
@@ -112,12 +112,12 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
 
         _button.gameObject.transform.rotation = Quaternion.identity;
         _reward.SetActive(true);
-        _model[_random].SetActive(true);
+        _model[_rewardIdx].SetActive(true);
 
         // Status 1 marks it new; a character already known keeps its status.
-        if (UserData.GetCharacterStatus(_random + 1) == 0)
+        if (UserData.GetCharacterStatus(_rewardIdx + 1) == 0)
         {
-            UserData.SetCharacterStatus(_random + 1, 1);
+            UserData.SetCharacterStatus(_rewardIdx + 1, 1);
         }
 
         // After the last character the whole manager turns off.
@@ -184,18 +184,18 @@ public class DailyRewardManager : SingletonMonoBehaviour<DailyRewardManager>
     /// </summary>
     public void ChangeCharacter()
     {
-        _model[_random].SetActive(false);
+        _model[_rewardIdx].SetActive(false);
         _reward.SetActive(false);
 
-        UserData.SetCharacterStatus(_random + 1, 2);
-        UserData.SelectedCharacter = _random + 1;
+        UserData.SetCharacterStatus(_rewardIdx + 1, 2);
+        UserData.SelectedCharacter = _rewardIdx + 1;
         SingletonMonoBehaviour<GameController>.Instance.ChangeCharacter();
     }
 
     public void CloseReward()
     {
         _skinBtn.CheckCharacterStatus();
-        _model[_random].SetActive(false);
+        _model[_rewardIdx].SetActive(false);
         _reward.SetActive(false);
     }
 

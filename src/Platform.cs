@@ -163,100 +163,98 @@ public class Platform : MonoBehaviour
                 // flash and fades straight into the highlight.
                 if (!IsReset)
                 {
-                    _base.GetComponent<MeshRenderer>();
                     // The renderer must have at least three materials: 0 and 1 are the sides and 2
                     // is the top. Their original colours are saved first so the tween below can
                     // restore them.
-                    Material[] component = _base.GetComponent<MeshRenderer>().materials;
-                    _down = component[0].color;
-                    _up = component[1].color;
-                    _top = component[2].color;
+                    Material[] materials = _base.GetComponent<MeshRenderer>().materials;
+                    _down = materials[0].color;
+                    _up = materials[1].color;
+                    _top = materials[2].color;
 
                     // Stages 1 to 7 each have their own tint. Stage 0, stage 8 and every higher
                     // stage fall to the grey default.
                     switch (UserData.CurrentStage)
                     {
                         case 1:
-                            component[0].color = new Color(154f / 255f, 202f / 255f, 1f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(186f / 255f, 219f / 255f, 1f);
+                            materials[0].color = new Color(154f / 255f, 202f / 255f, 1f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(186f / 255f, 219f / 255f, 1f);
                             break;
                         case 2:
-                            component[0].color = new Color(158f / 255f, 1f, 211f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(165f / 255f, 1f, 214f / 255f);
+                            materials[0].color = new Color(158f / 255f, 1f, 211f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(165f / 255f, 1f, 214f / 255f);
                             break;
                         case 3:
-                            component[0].color = new Color(152f / 255f, 165f / 255f, 1f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(165f / 255f, 176f / 255f, 1f);
+                            materials[0].color = new Color(152f / 255f, 165f / 255f, 1f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(165f / 255f, 176f / 255f, 1f);
                             break;
                         case 4:
-                            component[0].color = new Color(1f, 180f / 255f, 209f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(1f, 174f / 255f, 206f / 255f);
+                            materials[0].color = new Color(1f, 180f / 255f, 209f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(1f, 174f / 255f, 206f / 255f);
                             break;
                         case 5:
-                            component[0].color = new Color(251f / 255f, 188f / 255f, 157f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(1f, 1f, 1f);
+                            materials[0].color = new Color(251f / 255f, 188f / 255f, 157f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(1f, 1f, 1f);
                             break;
                         case 6:
-                            component[0].color = new Color(1f, 184f / 255f, 141f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(1f, 1f, 1f);
+                            materials[0].color = new Color(1f, 184f / 255f, 141f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(1f, 1f, 1f);
                             break;
                         case 7:
-                            component[0].color = new Color(168f / 255f, 253f / 255f, 253f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(1f, 1f, 1f);
+                            materials[0].color = new Color(168f / 255f, 253f / 255f, 253f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(1f, 1f, 1f);
                             break;
                         default:
-                            component[0].color = new Color(182f / 255f, 182f / 255f, 182f / 255f);
-                            component[1].color = component[0].color;
-                            component[2].color = new Color(1f, 1f, 1f);
+                            materials[0].color = new Color(182f / 255f, 182f / 255f, 182f / 255f);
+                            materials[1].color = materials[0].color;
+                            materials[2].color = new Color(1f, 1f, 1f);
                             break;
                     }
 
-                    _centralPoint.GetComponent<MeshRenderer>();
                     // Reading .material gives this renderer its own instance, so the central tint
                     // does not spread to other platforms.
-                    Material componentOne = _centralPoint.GetComponent<MeshRenderer>().material;
-                    _central = componentOne.color;
+                    Material centralMaterial = _centralPoint.GetComponent<MeshRenderer>().material;
+                    _central = centralMaterial.color;
                     switch (UserData.CurrentStage)
                     {
                         case 1:
-                            componentOne.color = new Color(118f / 255f, 184f / 255f, 1f);
+                            centralMaterial.color = new Color(118f / 255f, 184f / 255f, 1f);
                             break;
                         case 2:
-                            componentOne.color = new Color(114f / 255f, 1f, 191f / 255f);
+                            centralMaterial.color = new Color(114f / 255f, 1f, 191f / 255f);
                             break;
                         case 3:
-                            componentOne.color = new Color(139f / 255f, 153f / 255f, 1f);
+                            centralMaterial.color = new Color(139f / 255f, 153f / 255f, 1f);
                             break;
                         case 4:
-                            componentOne.color = new Color(1f, 159f / 255f, 196f / 255f);
+                            centralMaterial.color = new Color(1f, 159f / 255f, 196f / 255f);
                             break;
                         case 5:
-                            componentOne.color = new Color(1f, 173f / 255f, 133f / 255f);
+                            centralMaterial.color = new Color(1f, 173f / 255f, 133f / 255f);
                             break;
                         case 6:
-                            componentOne.color = new Color(1f, 156f / 255f, 96f / 255f);
+                            centralMaterial.color = new Color(1f, 156f / 255f, 96f / 255f);
                             break;
                         case 7:
-                            componentOne.color = new Color(154f / 255f, 1f, 1f);
+                            centralMaterial.color = new Color(154f / 255f, 1f, 1f);
                             break;
                         default:
-                            componentOne.color = new Color(163f / 255f, 163f / 255f, 163f / 255f);
+                            centralMaterial.color = new Color(163f / 255f, 163f / 255f, 163f / 255f);
                             break;
                     }
 
                     // Each colour tweens from the stage tint back to its saved original over 0.5
                     // s, so the stage colour shows only as a brief flash.
-                    component[0].DOColor(_down, 0.5f);
-                    component[1].DOColor(_up, 0.5f);
-                    component[2].DOColor(_top, 0.5f);
-                    componentOne.DOColor(_central, 0.5f);
+                    materials[0].DOColor(_down, 0.5f);
+                    materials[1].DOColor(_up, 0.5f);
+                    materials[2].DOColor(_top, 0.5f);
+                    centralMaterial.DOColor(_central, 0.5f);
                 }
                 else
                 {

@@ -50,13 +50,13 @@ public class WaterDrop : MonoBehaviour
 
     void UpdatePosition()
     {
-        int a = Random.Range(0, transform.childCount);
+        int childIdx = Random.Range(0, transform.childCount);
         // The offset is any distance from -2 to 2 units on x and z.
         _transform.GetChild(random).position = new Vector3
         (
-            _transform.GetChild(a).position.x + Random.Range(-2f, 2f),
-            _transform.GetChild(a).position.y,
-            _transform.GetChild(a).position.z + Random.Range(-2f, 2f)
+            _transform.GetChild(childIdx).position.x + Random.Range(-2f, 2f),
+            _transform.GetChild(childIdx).position.y,
+            _transform.GetChild(childIdx).position.z + Random.Range(-2f, 2f)
             );
         _particle.Play();
         Invoke("UpdatePosition", 5);
