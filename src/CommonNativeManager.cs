@@ -27,7 +27,7 @@ public class CommonNativeManager : SingletonMonoBehaviour<CommonNativeManager> {
 	// シーンがロードされた時の処理
 	private void OnLoadedScene(int level) {
 		// Scene index 0 counts as a game start for analytics.
-		if (level == 0) {
+		if (level == SceneNo.GAME) {
 			_commonNativePlugin.ReportToFlurry(FLURRY_GAME_START_KEY);
 		}
 

@@ -47,7 +47,7 @@ public class ContinueCountDown : MonoBehaviour
             if (UserData.CurrentStage > 3)
             {
                 // The splash ad is only offered after stage 3.
-                SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(0);
+                SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(SceneNo.GAME);
             }
             UserData.CurrentScore = 0;
             SingletonMonoBehaviour<SceneNavigator>.Instance.LoadScene("Game");
@@ -71,7 +71,7 @@ public class ContinueCountDown : MonoBehaviour
 
         if (UserData.CurrentStage > 3)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(0);
+            SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(SceneNo.GAME);
         }
         SingletonMonoBehaviour<SceneNavigator>.Instance.LoadScene("Game");
     }

@@ -18,7 +18,7 @@ public class GachaButtonAssistant : ButtonAssistant
     {
         // The threshold is strict: 100 coins keeps the icon in its current state, and 101 shows
         // it.
-        if (UserData.GetTotalCoin() > 100)
+        if (UserData.GetTotalCoin() > Define.GACHA_COST)
         {
             _icon.SetActive(true);
         }

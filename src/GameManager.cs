@@ -255,7 +255,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
         DOTween.Sequence().AppendInterval(1.9f).AppendCallback(() => {
             if (UserData.CurrentStage > 3)
             {
-                SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(0);
+                SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(SceneNo.GAME);
             }
         });
     }

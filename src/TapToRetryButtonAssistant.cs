@@ -8,7 +8,7 @@ public class TapToRetryButtonAssistant : ButtonAssistant
         // The splash ad is tried only from stage 4 on; the game ends either way.
         if(UserData.CurrentStage > 3)
         {
-            SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(0);        
+            SingletonMonoBehaviour<AdManager>.Instance.ShowSplashAdIfNeeded(SceneNo.GAME);        
         }
         
         SingletonMonoBehaviour<GameManager>.Instance.EndGame();        

@@ -52,7 +52,7 @@ public class UseGachaButtonAssistant : ButtonAssistant
 	/// </summary>
 	private void CheckMinimumCoin()
 	{
-		if(UserData.GetTotalCoin() < 100)
+		if(UserData.GetTotalCoin() < Define.GACHA_COST)
 		{
 			gameObject.SetActive(false);
 		}
@@ -71,7 +71,7 @@ public class UseGachaButtonAssistant : ButtonAssistant
 		sequence.AppendCallback(() =>
 			{
 				// Spends 100 coins, then hides the button if the rest can't pay for another draw.
-				_coin.UpdateCoin(-100);
+				_coin.UpdateCoin(-Define.GACHA_COST);
 				CheckMinimumCoin();
 				_handle.PlayForward();
 				
